@@ -1,0 +1,19 @@
+using System.Runtime.Serialization;
+/// <summary>
+/// CalmeLio.Common.VideoEdge4.Common
+/// </summary>
+namespace CalmeLio.Common.VideoEdge4.Common
+{
+    /// <summary>
+    /// Uniquely identifies the combination of object tags for defining journal log messages for system error event.
+    /// </summary>
+    [DataContract(Namespace="CalmeLio.Common.VideoEdge4.Common")]
+    public enum SystemErrorJournalTags
+    {
+        /// <summary>
+        /// [Codification] Activity code.
+        /// </summary>
+        [EnumMember]
+        ActivityCode,
+    }
+}

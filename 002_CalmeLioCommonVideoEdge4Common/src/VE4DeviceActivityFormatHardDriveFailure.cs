@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using SoftwareHouse.CrossFire.Common.DataServiceLayer;
+
+namespace CalmeLio.Common.VideoEdge4.Common
+{
+    public class VE4DeviceActivityFormatHardDriveFailure : NVR4DeviceActivityFormat 
+    {
+        public override int MessageId { get { return 1; } }
+        public override string FormatKey { get { return "VE4DeviceActivityFormatString_HardDriveFailure"; } }
+        public override string DefaultFormatString { get { return "Server hard driver failure on Server '{0}'."; } }
+
+        public override FormatTagData[] MessageItemTags
+        {
+            get
+            {
+                var t = new List<FormatTagData>
+                            {
+                                new FormatTagData("PrimaryObjectName"),
+                                new FormatTagData("DeviceStateCode",LogFormatTranslationOptions.EnumToString)
+                            };
+
+                return t.ToArray();
+            }
+        }
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace DorraRa.MediaPipeline
+{
+    public enum MediaTrickState
+    {
+        None,
+        Selected,
+        Pending,
+        Active,
+        Fail,
+    }
+}

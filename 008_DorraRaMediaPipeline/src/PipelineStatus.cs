@@ -1,0 +1,8 @@
+namespace DorraRa.MediaPipeline
+{
+    public enum PipelineStatus
+    {
+        Invalid = -1,
+        Success = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace CybeRix.CSharpWrapper.VideoSearch
+{
+    public class Globals
+    {
+        public const string StringFormatter = "o";
+    }
+}
