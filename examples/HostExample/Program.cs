@@ -1,0 +1,22 @@
+using System;
+using System.Linq;
+
+namespace HostExample
+{
+    // Does the host program's part for each plug-in part, one subcommand a part.
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string command = args.Length > 0 ? args[0] : "";
+            string[] rest = args.Length > 0 ? new ArraySegment<string>(args, 1, args.Length - 1).ToArray() : args;
+            switch (command)
+            {
+                case "options": return OptionsCommand.Run(rest);
+                default:
+                    Console.Error.WriteLine("usage: HostExample options get KEY [DEFAULT] | options set KEY VALUE | options clips");
+                    return 2;
+            }
+        }
+    }
+}
