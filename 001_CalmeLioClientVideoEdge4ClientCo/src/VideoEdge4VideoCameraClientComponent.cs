@@ -82,22 +82,22 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
 
         public override Image StateImage(string stateCode)
         {
-            // Video loss and tamper show the alarm image. Video OK and dry contact closed fall
+            // A user alarm or dry contact alarm beginning shows the alarm image. Their ends fall
             // back to numeric state 0, and any other code, including null, falls back to -1, both
             // through the single-argument StateImage.
-            if (stateCode == JournalLogDeviceStateCodes.CameraVideoLoss.ToString())
+            if (stateCode == JournalLogDeviceStateCodes.BeginUserAlarm.ToString())
             {
                 return Resources.CameraAlarm;
             }
-            else if (stateCode == JournalLogDeviceStateCodes.CameraVideoOk.ToString())
+            else if (stateCode == JournalLogDeviceStateCodes.EndUserAlarm.ToString())
             {
                 return this.StateImage(0);
             }
-            else if (stateCode == JournalLogDeviceStateCodes.CameraTamper.ToString())
+            else if (stateCode == JournalLogDeviceStateCodes.BeginDryContact.ToString())
             {
                 return Resources.CameraAlarm;
             }
-            else if (stateCode == JournalLogDeviceStateCodes.CameraDryContactClosed.ToString())
+            else if (stateCode == JournalLogDeviceStateCodes.EndDryContact.ToString())
             {
                 return this.StateImage(0);
             }

@@ -175,6 +175,17 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
         #region Event Handlers
         private void cameraTypeCboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Index 0 is Fixed and any other index pan-tilt-zoom, as numberNUpDn_ValueChanged selects them; the
+            // camera takes the chosen type and the overlay follows it.
+            VideoCamera camera = this.DataObject as VideoCamera;
+            if (camera != null && this.cameraTypeCboBox.SelectedIndex >= 0)
+            {
+                camera.CameraType = this.cameraTypeCboBox.SelectedIndex == 0 ? VideoCameraType.Fixed : VideoCameraType.PanTiltZoom;
+                if (this.mediaControl != null)
+                {
+                    this.mediaControl.SetOverlayProperties(GetOverlayDisplaySettingsByType(camera.CameraType));
+                }
+            }
         }
 
         /// <summary>

@@ -77,10 +77,10 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
         /// <returns></returns>
         public override Image StateImage(string stateCode)
         {
-            // Four codes count as online: the literal "Online" and the restored, established and
-            // access-verified journal codes, compared by their enum names. Any other code,
+            // Four codes count as online: the literal "Online" and the recorder-state, storage-status and
+            // protection-status normal journal codes, compared by their enum names. Any other code,
             // including null, goes to the single-argument StateImage with -1.
-            if (stateCode == "Online" || stateCode == JournalLogDeviceStateCodes.VideoServerConnectionRestored.ToString() || stateCode == JournalLogDeviceStateCodes.VideoServerConnectionEstablished.ToString() || stateCode == JournalLogDeviceStateCodes.VideoServerAccessVerified.ToString())
+            if (stateCode == "Online" || stateCode == JournalLogDeviceStateCodes.RecorderStateNormal.ToString() || stateCode == JournalLogDeviceStateCodes.StorageStatusNormal.ToString() || stateCode == JournalLogDeviceStateCodes.ProtectionStatusNone.ToString())
             {
                 return Resources.VideoServerOnline;
             }

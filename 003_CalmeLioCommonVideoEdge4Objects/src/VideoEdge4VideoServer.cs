@@ -141,6 +141,11 @@ namespace CalmeLio.Common.VideoEdge4.Objects
         #region Public Methods
 
         /// <summary>
+        /// The host runs this before it saves the server.
+        /// </summary>
+        protected override void Validate() { ValidateIPAddress(); }
+
+        /// <summary>
         /// Validates IP Address
         /// </summary>
         /// <exception cref="DataServiceException">Blank, null or incorrect IP Address entered</exception>

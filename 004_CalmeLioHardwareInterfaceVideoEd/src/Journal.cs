@@ -1,6 +1,7 @@
 namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 {
     using CalmeLio.Common.VideoEdge4.Common;
+    using CalmeLio.Common.VideoEdge4.Objects;
     using SoftwareHouse.CrossFire.Common.Core;
     using SoftwareHouse.CrossFire.Common.LogMessageFormats;
     using SoftwareHouse.CrossFire.Common.Objects;
@@ -19,7 +20,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                 MessageDateTime = DateTime.Now
             };
             journaling.AddMessageItem("Node", Environment.MachineName);
-            journaling.SetMessageCode(SystemActivityJournalTags.Activity.ToString(), activityCode.ToString(), 0x15a4);
+            journaling.SetMessageCode(SystemActivityJournalTags.ActivityCode.ToString(), activityCode.ToString(), 0x15a4);
 
             ServerResult result = journaling.Send();
             if ((result != null) && (result.Exception != null))
@@ -32,6 +33,20 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
         {
             try
             {
+                Journaling journaling = new Journaling(typeof(SystemError))
+                {
+                    MessageUTC = DateTime.UtcNow,
+                    MessageDateTime = DateTime.Now
+                };
+                journaling.AddMessageItem("ErrorMessage", errorMessage);
+                journaling.AddMessageItem("Node", Environment.MachineName);
+                journaling.SetMessageCode(SystemErrorJournalTags.ActivityCode.ToString(), activityCode.ToString(), 0x15a4);
+
+                ServerResult result = journaling.Send();
+                if ((result != null) && (result.Exception != null))
+                {
+                    VideoEdge4ServerComponentTrace.WriteLine("Journal.JournalDriverError.result.Exception:" + result.Exception);
+                }
             }
             catch (Exception exception)
             {
@@ -42,6 +57,32 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                 catch
                 {
                 }
+            }
+        }
+
+        public static void JournalDeviceActivity(VideoEdge4VideoServer server, VideoEdge4VideoCamera camera, JournalLogDeviceStateCodes deviceStateCode)
+        {
+            try
+            {
+                Journaling journaling = new Journaling(typeof(NVR4DeviceActivity))
+                {
+                    MessageUTC = DateTime.UtcNow,
+                    MessageDateTime = DateTime.Now
+                };
+                journaling.AddMessageItem("PrimaryObjectName", camera != null ? camera.Name : server.Name);
+                // The format message ids follow DeviceActivityMessageFormats, matched to the code by name.
+                DeviceActivityMessageFormats format = (DeviceActivityMessageFormats)Enum.Parse(typeof(DeviceActivityMessageFormats), deviceStateCode.ToString());
+                journaling.SetMessageCode(DeviceActivityJournalTags.DeviceStateCode.ToString(), deviceStateCode.ToString(), (int)format);
+
+                ServerResult result = journaling.Send();
+                if ((result != null) && (result.Exception != null))
+                {
+                    VideoEdge4ServerComponentTrace.WriteLine("Journal.JournalDeviceActivity.result.Exception:" + result.Exception);
+                }
+            }
+            catch (Exception exception)
+            {
+                VideoEdge4ServerComponentTrace.WriteLine("Journal.JournalDeviceActivity Exception:" + exception, TraceLevel.Error);
             }
         }
     }

@@ -441,6 +441,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                         if (cameraIndexList.All(x=>x != lCamera.Number))
                         {
                             lCamera.MarkForDeletion = true;
+                            dbServer.Container.Add(lCamera); // the cameras are copies: the server's persist stores them
                             VideoEdge4ServerComponentTrace.WriteLine("NVR server: " + _server.Name + " Delete Camera. name:" + lCamera.Name);
                         }
                     }
@@ -457,6 +458,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                             lCamera = dbCameras[rCameraIndex];
 
                             SetCameraProperties(lCamera, rCamera);
+                            dbServer.Container.Add(lCamera);
                             VideoEdge4ServerComponentTrace.WriteLine("NVR server: " + dbServer.Name + " Update Camera. name:" + lCamera.Name);
                         }
                         else

@@ -214,6 +214,10 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 				VideoEdge4ServerComponentTrace.WriteLine(string.Format(CultureInfo.InvariantCulture, "[begin] DoCameraRecord on {0} server, cameraID {1} with preAlarmTime of {2} and postAlarmTime of {3}", server.IPAddress, camera.Number, preAlarmTime, postAlarmTime));
 
                 VideoEdge4SessionProcessor sessionProcessor = GetSessionProcessor(camera.ServerID);
+                if (null != sessionProcessor)
+                {
+                    sessionProcessor.DoCameraRecord(camera, postAlarmTime, preAlarmTime);
+                }
 
 				VideoEdge4ServerComponentTrace.WriteLine(string.Format(CultureInfo.InvariantCulture, "[end] DoCameraRecord on {0} server, cameraID {1} with preAlarmTime of {2} and postAlarmTime of {3}", server.IPAddress, camera.Number, preAlarmTime, postAlarmTime));
 			}
@@ -231,10 +235,12 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 				VideoEdge4ServerComponentTrace.WriteLine("[begin] DoEndCameraRecord camera number:" + camera.Number);
 
                 VideoEdge4SessionProcessor sessionProcessor = GetSessionProcessor(camera.ServerID);
+                // The recorder ends an alarm recording by itself after its post-alarm buffer; there is nothing to send.
+                bool result = null != sessionProcessor;
 
 				VideoEdge4ServerComponentTrace.WriteLine("[end] DoEndCameraRecord camera number:" + camera.Number);
 
-				return true;
+				return result;
 			}
 			catch (Exception ex)
 			{
@@ -335,19 +341,19 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 
 				switch(alarmStatus)
 				{
-					case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_DAMPER_OPEN:
+					case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_DryContact:
 						alarmName="drycontact";
 						alarmValue="true";
 						break;
-					case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_MAIN_VIDEO:
+					case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_Motion:
 						alarmName="videocameraalarm";
 						alarmValue="2";
 						break;
-					case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_NONE:
+					case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_Normal:
 						alarmName="videocameraalarm";
 						alarmValue="1";
 						break;
-					case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_NO_SIGNAL:
+					case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_VideoLoss:
 						alarmName="videoloss";
 						alarmValue="true";
 						break;
@@ -398,7 +404,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 
 			switch (e.AlarmType)
 			{
-				case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_DAMPER_OPEN:
+				case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_DryContact:
 					{
 						if (e.IsBegin)
 						{
@@ -407,7 +413,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 							// log message
 							if (NeedJournalAlarm(e.Time) && IsCameraAlarmConfiged(camera, e.AlarmType))
 							{
-								Journal.JournalDeviceActivity(video4Server, camera, JournalLogDeviceStateCodes.VideoCameraInputPointOnAlarm);
+								Journal.JournalDeviceActivity(video4Server, camera, JournalLogDeviceStateCodes.BeginDryContact);
 							}
 						}
                         else
@@ -417,14 +423,14 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 							// log message
 							if (NeedJournalAlarm(e.Time) && IsCameraAlarmConfiged(camera, e.AlarmType))
 							{
-								Journal.JournalDeviceActivity(video4Server, camera, JournalLogDeviceStateCodes.VideoCameraInputPointOffAlarm);
+								Journal.JournalDeviceActivity(video4Server, camera, JournalLogDeviceStateCodes.EndDryContact);
 							}
 						}
 
 						Helper.UpdateObjectToDb(camera.ObjectKey, new string[] { "DryContact" }, new object[] { camera.DryContact });
 						break;
 					}
-				case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_MAIN_VIDEO:
+				case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_Motion:
 					{
 						if (e.IsBegin)
 						{
@@ -450,12 +456,12 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 						Helper.UpdateObjectToDb(camera.ObjectKey, new string[] { "VideoCameraAlarm" }, new object[] { camera.VideoCameraAlarm });
 						break;
 					}
-				case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_NONE:
+				case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_Normal:
 					{
 						camera.Videoloss = false;
 
 						//log message
-						if (NeedJournalAlarm(e.Time) && IsCameraAlarmConfiged(camera, CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_NO_SIGNAL))
+						if (NeedJournalAlarm(e.Time) && IsCameraAlarmConfiged(camera, CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_VideoLoss))
                         {
 							WriteToCameraJournalLog(camera, JournalLogNetVideoActivityCode.VideoLossNormalVideo, "");
 						}
@@ -463,24 +469,24 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 						Helper.UpdateObjectToDb(camera.ObjectKey, new string[] { "Videoloss" }, new object[] { camera.Videoloss });
 						break;
 					}
-				case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_STATIC_IMAGE:
+				case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_UserAlarm:
 					{
 						if (e.IsBegin)
 						{
 							camera.UserAlarm = true;
-							Journal.JournalDeviceActivity(video4Server, camera, JournalLogDeviceStateCodes.VideoCameraUserAlarmOn);
+							Journal.JournalDeviceActivity(video4Server, camera, JournalLogDeviceStateCodes.BeginUserAlarm);
 						}
                         else
                         {
                             camera.UserAlarm = false;
-							Journal.JournalDeviceActivity(video4Server, camera, JournalLogDeviceStateCodes.VideoCameraUserAlarmOff);
+							Journal.JournalDeviceActivity(video4Server, camera, JournalLogDeviceStateCodes.EndUserAlarm);
                         }
 
 						Helper.UpdateObjectToDb(camera.ObjectKey, new string[] { "UserAlarm" }, new object[] { camera.UserAlarm });
 						break;
 					}
 
-				case CalraNia.Sdk.CameraAlertStatus.CAMERA_ALERT_NO_SIGNAL:
+				case CalraNia.Sdk.CameraAlertStatus.CameraAlertStatus_VideoLoss:
 					{
 						if (e.IsBegin)
 						{
@@ -518,6 +524,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                 case CalraNia.Sdk.RecorderStatus.RC_STATUS_OFFLINE:
                     break;
                 case CalraNia.Sdk.RecorderStatus.RC_STATUS_ONLINE:
+                    Journal.JournalDeviceActivity(video4Server, null, JournalLogDeviceStateCodes.RecorderStateNormal);
                     break;
             }
 
@@ -534,6 +541,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 			switch (e.AlarmType)
             {
                 case CalraNia.Sdk.RecorderStorageStatus.RC_STORAGE_AMPLE:
+                    Journal.JournalDeviceActivity(video4Server, null, JournalLogDeviceStateCodes.StorageStatusNormal);
                     break;
 
                 case CalraNia.Sdk.RecorderStorageStatus.RC_STORAGE_BROKEN:
@@ -573,7 +581,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                         video4Server.Monitor = true;
                         if (NeedJournalAlarm(e.Time))
                         {
-                            Journal.JournalDeviceActivity(video4Server, null, JournalLogDeviceStateCodes.VideoServerBuddyModeOn);
+                            Journal.JournalDeviceActivity(video4Server, null, JournalLogDeviceStateCodes.ProtectionStatusMonitor);
                         }
 
                     }
@@ -583,7 +591,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                     {
                         if (NeedJournalAlarm(e.Time))
                         {
-                            Journal.JournalDeviceActivity(video4Server, null, JournalLogDeviceStateCodes.VideoServerBuddyModeOff);
+                            Journal.JournalDeviceActivity(video4Server, null, JournalLogDeviceStateCodes.ProtectionStatusNone);
                         }
 
                         video4Server.Monitor = false;

@@ -17,12 +17,13 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                 AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
                 VideoPorcessor = new VideoEdge4VideoObjectProcessor();
                 base.Connect();
+                Journal.JournalDriverActivity(JournalLogSystemActivityCodes.Started);
                 VideoEdge4ServerComponentTrace.WriteLine(String.Format(CultureInfo.InvariantCulture, "VideoEdge4 video driver initialized successfully"));
 			}
 			catch (Exception ex)
 			{
                 VideoEdge4ServerComponentTrace.WriteLine(ex, TraceLevel.Error);
-                Journal.JournalDriverError(JournalLogSystemErrorCodes.StartDriverError, ex.Message);
+                Journal.JournalDriverError(JournalLogSystemErrorCodes.Start, ex.Message);
 			}
 		}
 
@@ -31,12 +32,13 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 			try
 			{
 				base.Shutdown();
+                Journal.JournalDriverActivity(JournalLogSystemActivityCodes.Shutdown);
                 VideoEdge4ServerComponentTrace.WriteLine(String.Format(CultureInfo.InvariantCulture, "VideoEdge4 video driver shutdown successfully"));
 			}
 			catch (Exception ex)
 			{
                 VideoEdge4ServerComponentTrace.WriteLine(ex, TraceLevel.Error);
-                Journal.JournalDriverError(JournalLogSystemErrorCodes.ShutdownDriverError, ex.Message);
+                Journal.JournalDriverError(JournalLogSystemErrorCodes.Shutdown, ex.Message);
 			}
 		}
 

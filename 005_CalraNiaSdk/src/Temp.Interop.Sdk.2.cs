@@ -30,7 +30,7 @@ namespace CalraNia.Sdk {
 		[DispId(11), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
 		ResultCode GetProductId([MarshalAs(UnmanagedType.BStr)] out string productId);
 		[DispId(12), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-		ResultCode GetRecorderStatus(out RecorderState recorderStatus);
+		ResultCode GetRecorderStatus(out RecorderStatus recorderStatus);
 		[DispId(13), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
 		ResultCode GetProtectionMode(out RecorderProtectionStatus protectionMode);
 		[DispId(14), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
@@ -140,7 +140,7 @@ namespace CalraNia.Sdk {
 		[DispId(14)]
 		StorageStatus StorageStatus { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(14)] get; }
 		[DispId(15)]
-		RecorderState status { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(15)] get; }
+		RecorderStatus status { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(15)] get; }
 		[DispId(0x10)]
 		int TimeSpan { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x10)] get; }
 		[DispId(0x11)]
@@ -158,7 +158,7 @@ namespace CalraNia.Sdk {
 		[DispId(2)]
 		Array Parameters { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(2)] [return: MarshalAs(UnmanagedType.SafeArray, SafeArraySubType=VarEnum.VT_DISPATCH, SafeArrayUserDefinedSubType=typeof(KeyValuePair))] get; }
 		[DispId(3)]
-		RecorderState AlarmType { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(3)] get; }
+		RecorderStatus AlarmType { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(3)] get; }
 	}
 
 	[ComImport, Guid("052149DB-7917-485D-B745-46425E7F26B5"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]

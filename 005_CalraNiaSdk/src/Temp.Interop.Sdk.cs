@@ -5,7 +5,9 @@
  * forwards each callback to the delegate it holds. The event provider looks up the connection
  * point on the first subscription, advises one new sink per added handler, and keeps the sinks
  * with their cookies in a list. Removing a handler unadvises the first sink holding an equal
- * delegate and, once the list empties, releases the connection point so the next add starts fresh.
+ * delegate and, once the list empties, releases the connection point (through COM when it is a COM
+ * object; one that a managed container hands out has no COM reference to release) so the next add
+ * starts fresh.
  */
 namespace CalraNia.Sdk
 {
@@ -244,7 +246,7 @@ namespace CalraNia.Sdk
                                 // fields are nulled, which makes the next add call Init.
                                 if (tmpCount <= 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -317,7 +319,7 @@ namespace CalraNia.Sdk
                                 // served, is the connection point released.
                                 if (tmpCount <= 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -387,7 +389,7 @@ namespace CalraNia.Sdk
                                 m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
                                 if (tmpCount <= 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -456,7 +458,7 @@ namespace CalraNia.Sdk
                                 m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
                                 if (tmpCount <= 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -524,7 +526,7 @@ namespace CalraNia.Sdk
                                 {
                                     // Releasing here, and nowhere else in this class, drops the
                                     // provider's reference to the connection point.
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -588,7 +590,7 @@ namespace CalraNia.Sdk
                                 m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
                                 if (tmpCount <= 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -777,7 +779,7 @@ namespace CalraNia.Sdk
                                 {
                                     // Reached only when the list has just become empty; the next
                                     // add of any clip handler finds the connection point again.
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -843,7 +845,7 @@ namespace CalraNia.Sdk
                                 m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
                                 if (tmpCount <= 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -909,7 +911,7 @@ namespace CalraNia.Sdk
                                 // only clip sink left.
                                 if (tmpCount <= 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }
@@ -1061,7 +1063,7 @@ namespace CalraNia.Sdk
                                 // released and both fields are nulled.
                                 if (tmpCount <= 1)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                 }

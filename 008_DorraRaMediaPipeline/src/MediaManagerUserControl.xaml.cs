@@ -1557,8 +1557,9 @@ namespace DorraRa.MediaPipeline
                 else
                 {
                     // A failed render removes the new session and its pane visuals through
-                    // ClearMediaPane.
+                    // ClearMediaPane, and -1 reports the failure.
                     this.ClearMediaPane(paneId);
+                    totalSessions = -1;
                 }
             }
             return totalSessions;
@@ -1614,10 +1615,6 @@ namespace DorraRa.MediaPipeline
 
             if (session != null)
             {
-				if ( !string.IsNullOrEmpty( timeZoneLocation ) )
-                {
-					this._media.GetPipelineManager().SetTimeZone( newSourceId, timeZoneLocation );
-                }
 				lock ( this._sessionLock )
                 {
 					// The flags are reset: ExpectingInfoEvent lets the next camera-info event
@@ -1631,6 +1628,10 @@ namespace DorraRa.MediaPipeline
 				// Rendering runs outside the lock; the session is then updated under the lock once
 				// the new source id is known.
 				newSourceId = this._media.RenderVideoStream(media, paneId);
+				if ( newSourceId > -1 && !string.IsNullOrEmpty( timeZoneLocation ) )
+                {
+					this._media.GetPipelineManager().SetTimeZone( newSourceId, timeZoneLocation );
+                }
 				lock ( this._sessionLock )
                 {
 				if (newSourceId > -1)
@@ -1676,8 +1677,9 @@ namespace DorraRa.MediaPipeline
                 else
                 {
                     // On failure the pane is cleared on the UI thread, because its visuals belong
-                    // to that thread.
+                    // to that thread, and -1 reports the failure.
                     this.InvokeAsNessessary(delegate() { this.ClearMediaPane(paneId); });
+                    sessionId = -1;
                 }
             }
 
@@ -1785,7 +1787,13 @@ namespace DorraRa.MediaPipeline
 		/// <param name="paneId">Identifies the pane to be effected.</param>
 		public void EnableDomeProgramming(int paneId)
 		{
-			this.IsSourceUsed(paneId);
+			// Grants set-PTZ (preset and pattern editing) as SetPanePermissions does; like EnableDomeFeature,
+			// only when no other pane shows the source.
+			MediaSession session = this.GetMediaSession(paneId);
+			if (!this.IsSourceUsed(paneId) && session != null)
+			{
+				this.SetPanePermissions(paneId, session.PtzAllowed, true, session.StreamingAllowed, session.AudioAllowed);
+			}
 		}
 
 		/// <summary>
@@ -1794,7 +1802,11 @@ namespace DorraRa.MediaPipeline
 		/// <param name="paneId">Identifies the pane to be effected.</param>
 		public void DisableDomeProgramming(int paneId)
 		{			
-			this.IsSourceUsed(paneId);
+			MediaSession session = this.GetMediaSession(paneId);
+			if (!this.IsSourceUsed(paneId) && session != null)
+			{
+				this.SetPanePermissions(paneId, session.PtzAllowed, false, session.StreamingAllowed, session.AudioAllowed);
+			}
 		}
 
 		/// <summary>
@@ -1803,7 +1815,12 @@ namespace DorraRa.MediaPipeline
 		/// <param name="paneId">Identifies the pane to be effected.</param>
 		public void EnableTrickPlay(int paneId)
 		{
-			this.IsSourceUsed(paneId);
+			// Grants streaming (trick play) as SetPanePermissions does, when no other pane shows the source.
+			MediaSession session = this.GetMediaSession(paneId);
+			if (!this.IsSourceUsed(paneId) && session != null)
+			{
+				this.SetPanePermissions(paneId, session.PtzAllowed, session.SetPtzAllowed, true, session.AudioAllowed);
+			}
 		}
 
 		/// <summary>
@@ -1812,7 +1829,11 @@ namespace DorraRa.MediaPipeline
 		/// <param name="paneId">Identifies the pane to be effected.</param>
 		public void DisableTrickPlay(int paneId)
 		{			
-			this.IsSourceUsed(paneId);
+			MediaSession session = this.GetMediaSession(paneId);
+			if (!this.IsSourceUsed(paneId) && session != null)
+			{
+				this.SetPanePermissions(paneId, session.PtzAllowed, session.SetPtzAllowed, false, session.AudioAllowed);
+			}
 		}
 
 		/// <summary>
@@ -1821,7 +1842,12 @@ namespace DorraRa.MediaPipeline
 		/// <param name="paneId">Identifies the pane to be effected.</param>
 		public void EnableLiveAudio(int paneId)
 		{
-			this.IsSourceUsed(paneId);
+			// Grants live audio as SetPanePermissions does, when no other pane shows the source.
+			MediaSession session = this.GetMediaSession(paneId);
+			if (!this.IsSourceUsed(paneId) && session != null)
+			{
+				this.SetPanePermissions(paneId, session.PtzAllowed, session.SetPtzAllowed, session.StreamingAllowed, true);
+			}
 		}
 
 		/// <summary>
@@ -1830,7 +1856,11 @@ namespace DorraRa.MediaPipeline
 		/// <param name="paneId">Identifies the pane to be effected.</param>
 		public void DisableLiveAudio(int paneId)
 		{			
-			this.IsSourceUsed(paneId);
+			MediaSession session = this.GetMediaSession(paneId);
+			if (!this.IsSourceUsed(paneId) && session != null)
+			{
+				this.SetPanePermissions(paneId, session.PtzAllowed, session.SetPtzAllowed, session.StreamingAllowed, false);
+			}
 		}
 
 		/// <summary>
@@ -2076,15 +2106,15 @@ namespace DorraRa.MediaPipeline
 
 			this.EndSession(paneId);
 
-			// Returns the result of the last stop in the loop, which is the audio slot; without a
-			// media control it returns -1.
+			// Returns the result of the last stop in the loop; -1 entries are skipped, so a pane
+			// without audio returns its video's result. Without a media control it returns -1.
 			lock (this._stopLock)
 			{
 				if (this._media != null)
 				{
 					foreach (int sourceId in sourceIds)
 					{
-						retVal = this._media.StopMediaStream(sourceId);
+						if (sourceId != -1) { retVal = this._media.StopMediaStream(sourceId); }
 					}
 				}
 			}
@@ -2947,6 +2977,10 @@ namespace DorraRa.MediaPipeline
 						session.StreamUrl = kvp.Value.StreamUrl;
 						session.AudioStreamUrl = kvp.Value.AudioStreamUrl;
 						session.AudioAllowed = kvp.Value.AudioAllowed;
+						session.AudioEnabled = kvp.Value.AudioEnabled;
+						session.PtzAllowed = kvp.Value.PtzAllowed;
+						session.SetPtzAllowed = kvp.Value.SetPtzAllowed;
+						session.StreamingAllowed = kvp.Value.StreamingAllowed;
 						session.IsPtz = kvp.Value.IsDomeCamera;
 						session.TrickPlayState = kvp.Value.TrickPlayState;
 						session.TimeZoneLocation = kvp.Value.TimeZoneLocation;
@@ -2984,8 +3018,9 @@ namespace DorraRa.MediaPipeline
 						if (!investigator)
 						{
 							this.ClearMediaPane(session.PaneId);
-							// The copy's AudioAllowed is passed as the audioEnable argument.
-							this.SetRenderMedia(session.StreamUrl, session.PaneId, session.IsPtz, session.AudioAllowed, session.AudioStreamUrl, session.TimeZoneLocation);
+							// The copy's audio capability is passed again and its pane permissions are put back.
+							this.SetRenderMedia(session.StreamUrl, session.PaneId, session.IsPtz, session.AudioEnabled, session.AudioStreamUrl, session.TimeZoneLocation);
+							this.SetPanePermissions(session.PaneId, session.PtzAllowed, session.SetPtzAllowed, session.StreamingAllowed, session.AudioAllowed);
 						}
 						this.HighlightVideoPane(session.PaneId, HighLightAction.TrickPlayFail);
 
@@ -3237,8 +3272,8 @@ namespace DorraRa.MediaPipeline
 
 			// Each length check keeps Substring in range; a three-character URL cannot match a
 			// four-letter prefix.
-			if ((mediaUri.Length > 3)
-				 && mediaUri.ToLower(CultureInfo.CurrentCulture).Substring(0, 4).Equals("velnerio"))
+			if ((mediaUri.Length > 7)
+				 && mediaUri.ToLower(CultureInfo.CurrentCulture).Substring(0, 8).Equals("velnerio"))
 			{
 				retVal = RecorderType.NetworkTransformPlayback;
 			}
@@ -6661,6 +6696,7 @@ namespace DorraRa.MediaPipeline
 				this.PipelineInstance.OnPlaybackInfo -= this.OnPlaybackInfo;
 				this.PipelineInstance.OnNotifySourceError -= this.OnNotifySourceError;
 				this.PipelineInstance.OnSourceStateChange -= this.OnSourceStateChange;
+				this.PipelineInstance.OnFileDecompressProgress -= this.OnFileDecompressProgressInfo;
 
 				this.PipelineInstance.OnConnectionDown -= this.OnConnectionDown;
 				this.PipelineInstance.OnConnectionUp -= this.OnConnectionUp;

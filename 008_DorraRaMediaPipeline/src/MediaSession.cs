@@ -35,7 +35,8 @@ namespace DorraRa.MediaPipeline
         Idle,
         PendingLive,
         PendingTrick,
-        Retrieve
+        Retrieve,
+        InTrickPlay
     };
 
     public enum AlarmType {None, VideoLoss, Motion, Custom};

@@ -3,7 +3,6 @@
  * all three fields match. The hash uses only the id, so equal values always hash alike.
  */
 using log4net;
-using DorraRa.Interface;
 using System;
 
 namespace DorraRa.MediaPipeline

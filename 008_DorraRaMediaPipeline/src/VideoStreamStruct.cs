@@ -3,7 +3,6 @@
  * the hash is the id alone, so equal values always hash alike.
  */
 using log4net;
-using DorraRa.Interface;
 using System;
 
 namespace DorraRa.MediaPipeline

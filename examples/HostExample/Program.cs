@@ -13,6 +13,9 @@ namespace HostExample
             switch (command)
             {
                 case "options": return OptionsCommand.Run(rest);
+                case "search": return SearchCommand.Run(rest);
+                case "driver": return DriverCommand.Run(rest);
+                case "client": return ClientCommand.Run(rest);
                 default:
                     Console.Error.WriteLine("usage: HostExample options get KEY [DEFAULT] | options set KEY VALUE | options clips");
                     return 2;

@@ -195,6 +195,15 @@ namespace CalmeLio.Common.VideoEdge4.Objects.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Displays the MonitorState of the Camera..
+        /// </summary>
+        internal static string VideoEdge4VideoCameraMonitorStateToolTipText {
+            get {
+                return ResourceManager.GetString("VideoEdge4VideoCameraMonitorStateToolTipText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Displays the MonitorState of User Alarm of the Camera .
         /// </summary>
         internal static string VideoEdge4VideoCameraUserAlarmToolTipText {
@@ -281,6 +290,15 @@ namespace CalmeLio.Common.VideoEdge4.Objects.Properties {
         internal static string VideoEdge4VideoServerLivePortToolTipText {
             get {
                 return ResourceManager.GetString("VideoEdge4VideoServerLivePortToolTipText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Displays the MonitorState of the Video Server..
+        /// </summary>
+        internal static string VideoEdge4VideoServerMonitorStateToolTipText {
+            get {
+                return ResourceManager.GetString("VideoEdge4VideoServerMonitorStateToolTipText", resourceCulture);
             }
         }
         

@@ -34,7 +34,7 @@ namespace CalraNia.Sdk.Recorders
         [DispId(11), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern ResultCode GetProductId([MarshalAs(UnmanagedType.BStr)] out string productId);
         [DispId(12), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern ResultCode GetRecorderStatus(out RecorderState recorderStatus);
+        public virtual extern ResultCode GetRecorderStatus(out RecorderStatus recorderStatus);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(13)]
         public virtual extern ResultCode GetProtectionMode(out RecorderProtectionStatus protectionMode);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(14)]
@@ -587,5 +587,15 @@ namespace CalraNia.Sdk.Recorders
         public virtual extern ResultCode ClearPattern(int cameraIndex, int patternIndex);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern ResultCode UpdateSequence(int cameraIndex, int sequenceIndex, int positionIndex, int presetIndex, int dwell);
+        public virtual extern event NotificationEvents_ConnectionStatusChangedEventEventHandler ConnectionStatusChangedEvent;
+        public virtual extern event NotificationEvents_RecorderStatusNotificationEventEventHandler RecorderStatusNotificationEvent;
+        public virtual extern event NotificationEvents_StorageStatusNotificationEventEventHandler StorageStatusNotificationEvent;
+        public virtual extern event NotificationEvents_CameraNotificationEventEventHandler CameraNotificationEvent;
+        public virtual extern event NotificationEvents_ProtectionStatusNotificationEventEventHandler ProtectionStatusNotificationEvent;
+        public virtual extern event NotificationEvents_PropertyChangedNotificationEventEventHandler PropertyChangedNotificationEvent;
+        public virtual extern event ClipRetrieveEvents_ClipRetrieveProgressEventEventHandler ClipRetrieveProgressEvent;
+        public virtual extern event ClipRetrieveEvents_ClipRetrieveErrorEventEventHandler ClipRetrieveErrorEvent;
+        public virtual extern event ClipRetrieveEvents_ClipRetrieveCompleteEventEventHandler ClipRetrieveCompleteEvent;
+        public virtual extern event PtzEvents_PtzSessionEventEventHandler PtzSessionEvent;
     }
 }

@@ -813,7 +813,7 @@ namespace CybeRix.CSharpWrapper
         {
             if (String.IsNullOrEmpty(info))
                 return isOptional;
-            if (info.Length <= length)
+            if (info.Length < length)
                 return true;
 
             return false;
@@ -1687,7 +1687,7 @@ namespace CybeRix.CSharpWrapper
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetUnitCamStatus(ref VELNERIO_UNIT_INFO pUnitInfo, ref VELNERIO_UNITSTATUS pUnitStatus,
-                                                            [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] VELNERIO_CAMSTATUS[] stCamstatus);
+                                                            [In, Out] [MarshalAs(UnmanagedType.LPArray)] VELNERIO_CAMSTATUS[] stCamstatus);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetRecordMode(ref VELNERIO_UNIT_INFO pUnitInfo, out int pRecMode, out int pLimit);
@@ -1697,12 +1697,12 @@ namespace CybeRix.CSharpWrapper
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetCameraSettings(ref VELNERIO_UNIT_INFO pUnitInfo,
-                                                            [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] VELNERIO_CAMERA_SET[] stCamSetting,
+                                                            [In, Out] [MarshalAs(UnmanagedType.LPArray)] VELNERIO_CAMERA_SET[] stCamSetting,
                                                             IPDeviceInfoCallback userProc, IntPtr cbpara);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetCameraSettingsBase(ref VELNERIO_UNIT_INFO pUnitInfo,
-                                                                [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] VELNERIO_CAMERA_SET[] stCamSetting);
+                                                                [In, Out] [MarshalAs(UnmanagedType.LPArray)] VELNERIO_CAMERA_SET[] stCamSetting);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_SetCameraSettings(ref VELNERIO_UNIT_INFO pUnitInfo,
@@ -1719,12 +1719,12 @@ namespace CybeRix.CSharpWrapper
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetCamRateInfo(ref VELNERIO_UNIT_INFO pUnitInfo, ref VELNERIO_RATE_INFO pRateInfo,
-                                                        [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] float[] fRateCaps,
+                                                        [In, Out] [MarshalAs(UnmanagedType.LPArray)] float[] fRateCaps,
                                                             PerCamValidRateCallback userProc, IntPtr cbPara);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetCamRateInfoBase(ref VELNERIO_UNIT_INFO pUnitInfo, ref VELNERIO_RATE_INFO pRateInfo,
-                                                        [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] float[] fRateCaps);
+                                                        [In, Out] [MarshalAs(UnmanagedType.LPArray)] float[] fRateCaps);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_SetCamRateInfo(ref VELNERIO_UNIT_INFO pUnitInfo, ref VELNERIO_RATE_INFO pRateInfo);
@@ -1754,7 +1754,7 @@ namespace CybeRix.CSharpWrapper
         private static extern int VELNERIO_SetCamCovertFlags(ref VELNERIO_UNIT_INFO pUnitInfo, int nFlag);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
-        private static extern int VELNERIO_GetCamGainModes(ref VELNERIO_UNIT_INFO pUnitInfo, [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] int[] nMode);
+        private static extern int VELNERIO_GetCamGainModes(ref VELNERIO_UNIT_INFO pUnitInfo, [In, Out] [MarshalAs(UnmanagedType.LPArray)] int[] nMode);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_SetCamGainModes(ref VELNERIO_UNIT_INFO pUnitInfo, [In] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] int[] nMode);
@@ -1766,7 +1766,7 @@ namespace CybeRix.CSharpWrapper
         private static extern int VELNERIO_SetCamTermination(ref VELNERIO_UNIT_INFO pUnitInfo, int nTermination);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
-        private static extern int VELNERIO_GetCamNames(ref VELNERIO_UNIT_INFO pUnitInfo, [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] VELNERIO_CAMNAME[] stCamNames);
+        private static extern int VELNERIO_GetCamNames(ref VELNERIO_UNIT_INFO pUnitInfo, [In, Out] [MarshalAs(UnmanagedType.LPArray)] VELNERIO_CAMNAME[] stCamNames);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_SetCamNames(ref VELNERIO_UNIT_INFO pUnitInfo, [In] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] VELNERIO_CAMNAME[] stCamNames);
@@ -1787,7 +1787,7 @@ namespace CybeRix.CSharpWrapper
         private static extern int VELNERIO_GetCameraControlAssociation(ref VELNERIO_UNIT_INFO pUnitInfo, short iCameraNumber, out int plHandlerID);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Ansi)]
-        private static extern int VELNERIO_GetCameraControlAvailablePorts(ref VELNERIO_UNIT_INFO pUnitInfo, [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = STR_LEN)] char[] szPorts);
+        private static extern int VELNERIO_GetCameraControlAvailablePorts(ref VELNERIO_UNIT_INFO pUnitInfo, [In, Out] [MarshalAs(UnmanagedType.LPArray)] char[] szPorts);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetCameraControlStandardConfigurationInfo(ref VELNERIO_UNIT_INFO pUnitInfo, short iCameraNumber, out VELNERIO_STANDARDCONFINFO pInfo);
@@ -1800,7 +1800,7 @@ namespace CybeRix.CSharpWrapper
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetCamHandlerConfig(ref VELNERIO_UNIT_INFO pUnitInfo,
-                                                            [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] VELNERIO_CAMHANDLERCONF[] stCamHandler);
+                                                            [In, Out] [MarshalAs(UnmanagedType.LPArray)] VELNERIO_CAMHANDLERCONF[] stCamHandler);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_SetCamHandlerConfig(ref VELNERIO_UNIT_INFO pUnitInfo,
@@ -1808,7 +1808,7 @@ namespace CybeRix.CSharpWrapper
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetCamHandlers(ref VELNERIO_UNIT_INFO pUnitInfo,
-                                                        [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] VELNERIO_CAMHANDLERCONF[] stCamHandler);
+                                                        [In, Out] [MarshalAs(UnmanagedType.LPArray)] VELNERIO_CAMHANDLERCONF[] stCamHandler);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_SetCamHandlers(ref VELNERIO_UNIT_INFO pUnitInfo,
@@ -1857,7 +1857,7 @@ namespace CybeRix.CSharpWrapper
         private static extern int VELNERIO_RemoveHolidayDateTime(ref VELNERIO_UNIT_INFO pUnitInfo, int nIndex);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
-        private static extern int VELNERIO_GetScheduleList(ref VELNERIO_UNIT_INFO pUnitInfo, int nCam, [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = TIME_INTER_NUM)] VELNERIO_CUSTOM_SCHEDULELIST[] ScheLstInfo, int nDateType, out int pSegments);
+        private static extern int VELNERIO_GetScheduleList(ref VELNERIO_UNIT_INFO pUnitInfo, int nCam, [In, Out] [MarshalAs(UnmanagedType.LPArray)] VELNERIO_CUSTOM_SCHEDULELIST[] ScheLstInfo, int nDateType, out int pSegments);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_SetScheduleList(ref VELNERIO_UNIT_INFO pUnitInfo, int nCam, [In] [MarshalAs(UnmanagedType.LPArray, SizeConst = TIME_INTER_NUM)] VELNERIO_CUSTOM_SCHEDULELIST[] ScheLstInfo, int nDateType, int pSegments);
@@ -1870,7 +1870,7 @@ namespace CybeRix.CSharpWrapper
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_GetRemoteCamStatus(ref VELNERIO_UNIT_INFO pUnitInfo,
-                                                            [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] VELNERIO_REMOTECAM_STATUS[] CamStatus);
+                                                            [In, Out] [MarshalAs(UnmanagedType.LPArray)] VELNERIO_REMOTECAM_STATUS[] CamStatus);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Auto)]
         private static extern int VELNERIO_RegisterOnConnectedCallback(OnConnectedCallback userConnected);
@@ -1977,7 +1977,7 @@ namespace CybeRix.CSharpWrapper
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Ansi)]
         private static extern int VELNERIO_GetAudioAssociations(ref VELNERIO_UNIT_INFO pBaseUnitInfo,
-                                                        [In, Out] [MarshalAs(UnmanagedType.LPArray, SizeConst = MAX_CHANNEL)] short[] sAudioAssociations);
+                                                        [In, Out] [MarshalAs(UnmanagedType.LPArray)] short[] sAudioAssociations);
 
         [DllImport("CybeRix.dll", CharSet = CharSet.Ansi)]
         private static extern int VELNERIO_GetIntellexCurrentTime(string szIp, out int nTimeZoneIndex, out int nYear, out int nMonth, out int nDay,
