@@ -17,7 +17,8 @@ namespace HostExample
                 case "driver": return DriverCommand.Run(rest);
                 case "client": return ClientCommand.Run(rest);
                 default:
-                    Console.Error.WriteLine("usage: HostExample options get KEY [DEFAULT] | options set KEY VALUE | options clips");
+                    Console.Error.WriteLine("usage: HostExample driver [ADDRESS PORT USER PASSWORD] | client [IP] | search [CAMERA [FROM TO [WxH [CELLS]]]]"
+                        + " | options get KEY [DEFAULT] | options set KEY VALUE | options clips");
                     return 2;
             }
         }
