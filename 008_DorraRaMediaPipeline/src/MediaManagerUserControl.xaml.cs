@@ -3270,8 +3270,8 @@ namespace DorraRa.MediaPipeline
 				throw new ArgumentException("Invalid Media URI", "mediaUri");
 			}
 
-			// Each length check keeps Substring in range; a three-character URL cannot match a
-			// four-letter prefix.
+			// Each length check keeps Substring in range; a seven-character URL cannot match an
+			// eight-letter prefix.
 			if ((mediaUri.Length > 7)
 				 && mediaUri.ToLower(CultureInfo.CurrentCulture).Substring(0, 8).Equals("velnerio"))
 			{
