@@ -105,9 +105,9 @@ namespace VideoEdge4.Tests
         public void RecorderStateImages_FromStateCodeAndMonitorState()
         {
             var cc = new VideoEdge4VideoServerClientComponent();
-            foreach (var code in new[] { "Online", nameof(JournalLogDeviceStateCodes.RecorderStateNormal), nameof(JournalLogDeviceStateCodes.StorageStatusNormal), nameof(JournalLogDeviceStateCodes.ProtectionStatusNone) })
+            foreach (var code in new[] { "Online", nameof(JournalLogDeviceStateCodes.RecorderStateNormal), nameof(JournalLogDeviceStateCodes.StorageStatusNormal), nameof(JournalLogDeviceStateCodes.ProtectionStatusMonitor) })
                 Assert.Same(Res("VideoServerOnline"), cc.StateImage(code));
-            Assert.Null(cc.StateImage(nameof(JournalLogDeviceStateCodes.ProtectionStatusMonitor)));
+            Assert.Null(cc.StateImage(nameof(JournalLogDeviceStateCodes.ProtectionStatusNone)));
             Assert.Null(cc.StateImage((string)null));
 
             Assert.Same(Res("VideoServerOffline"), cc.StateImage((int)VideoEdge4VideoServerMonitorState.Offline, true));

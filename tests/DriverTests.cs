@@ -295,7 +295,7 @@ namespace VideoEdge4.Tests
                 Assert.True(Until(() => !rig.Stored.Online));
                 rig.Device.RaiseConnectionStatus(RecorderConnectionStatus.Connected);
                 Assert.True(Until(() => rig.Stored.Online));
-                Assert.Equal(6, rig.Recorder.AdvisedSinks<NotificationEvents>());
+                Assert.True(Until(() => rig.Recorder.AdvisedSinks<NotificationEvents>() == 6));
             }
         }
 
@@ -329,7 +329,7 @@ namespace VideoEdge4.Tests
                 var lost = Save(new VideoEdge4VideoCamera { Name = "Lost", Number = 7, ServerID = rig.Server.ObjectID, Enabled = true });
                 int mark = JournalMark();
                 rig.Processor.CameraPreset(lost.ObjectKey, 1);
-                Assert.True(Journaled(mark, "VideoEdge4.0 Integration driver Unknown error: InvalidCamera on computer"));
+                Assert.True(Journaled(mark, "VideoEdge4.0 Integration driver Unknown error: InvalidCamera on computer '" + Environment.MachineName + "'"));
             }
         }
     }

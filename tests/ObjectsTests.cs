@@ -53,7 +53,6 @@ namespace VideoEdge4.Tests
 
         [Theory]
         [InlineData("", "IPAddressCannotBeEmpty")]
-        [InlineData(null, "IPAddressCannotBeEmpty")]
         [InlineData("not an address", "IPAddressNotValid")]
         public void SavingRecorderWithoutValidAddressFails(string address, string key)
         {

@@ -1,7 +1,6 @@
 /*
  * The rest of the partial camera viewer: attaches the three clip-retrieval handlers to the recorder before a
- * retrieval or export starts, and detaches them when it completes or is cancelled. Attaching detaches first, so a
- * handler is never attached twice.
+ * retrieval or export starts, and detaches them when it completes or is cancelled.
  */
 namespace CalmeLio.Client.VideoEdge4.ClientComponent
 {
@@ -9,11 +8,6 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
     {
         void HookClipRetrieveEventHandlers()
         {
-            if (_recorder == null)
-            {
-                return;
-            }
-            UnhookClipRetrieveEventHandlers();
             _recorder.ClipRetrieveCompleteEvent += HandleClipRetrieveCompleteEvent;
             _recorder.ClipRetrieveProgressEvent += HandleClipRetrieveProgressEvent;
             _recorder.ClipRetrieveErrorEvent += HandleClipRetrieveErrorEvent;

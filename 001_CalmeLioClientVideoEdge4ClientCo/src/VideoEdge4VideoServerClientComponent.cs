@@ -78,9 +78,9 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
         public override Image StateImage(string stateCode)
         {
             // Four codes count as online: the literal "Online" and the recorder-state, storage-status and
-            // protection-status normal journal codes, compared by their enum names. Any other code,
+            // protection-status monitor journal codes, compared by their enum names. Any other code,
             // including null, goes to the single-argument StateImage with -1.
-            if (stateCode == "Online" || stateCode == JournalLogDeviceStateCodes.RecorderStateNormal.ToString() || stateCode == JournalLogDeviceStateCodes.StorageStatusNormal.ToString() || stateCode == JournalLogDeviceStateCodes.ProtectionStatusNone.ToString())
+            if (stateCode == "Online" || stateCode == JournalLogDeviceStateCodes.RecorderStateNormal.ToString() || stateCode == JournalLogDeviceStateCodes.StorageStatusNormal.ToString() || stateCode == JournalLogDeviceStateCodes.ProtectionStatusMonitor.ToString())
             {
                 return Resources.VideoServerOnline;
             }

@@ -26,6 +26,7 @@ namespace HostExample
                 grid[int.Parse(cell[0]), int.Parse(cell[1])] = true;
 
             var done = new ManualResetEvent(false);
+            bool completed = false;
             var search = new MotionDetectionSearchArgs
             {
                 UnitInfo = new CybeRixCSharpWrapper.VELNERIO_UNIT_INFO { szIP = unit[1], usPort = ushort.Parse(unit[2]), szUserName = unit[3], szPassword = unit[4] },
@@ -36,7 +37,7 @@ namespace HostExample
                 ClipFound = (o, e) => Console.WriteLine("clip found: camera {0}, {1} .. {2}", e.CameraIndex, e.UtcStartDateTime, e.UtcEndDateTime),
                 ProgressCallback = (o, e) => Console.WriteLine("progress: {0}%", e.Value),
                 ErrorCallback = (o, e) => { Console.WriteLine("error: " + e.Exception.Message); done.Set(); },
-                CompleteCallback = (o, e) => { Console.WriteLine("search {0} complete", e.SearchId); done.Set(); },
+                CompleteCallback = (o, e) => { Console.WriteLine("search {0} complete", e.SearchId); completed = true; done.Set(); },
             };
             Console.WriteLine("searching camera {0} of {1}:{2}, {3} .. {4}, {5}x{6} grid", search.CameraIndexList[0], unit[1], unit[2],
                 search.StartTime, search.EndTime, grid.GridRegionWidth, grid.GridRegionHeight);
@@ -46,8 +47,8 @@ namespace HostExample
                 if (rc == CybeRixCSharpWrapper.VELNERIO_SUCCESS_OPERATION)
                 {
                     rc = new IntellexVideoRecorderManager().ExecuteMotionDetectionSearch(search);
-                    if (rc > 0 && done.WaitOne(60000))
-                        rc = CybeRixCSharpWrapper.UnitUnInitialize(ref search.UnitInfo);
+                    if (rc > 0)
+                        rc = done.WaitOne(60000) && completed ? CybeRixCSharpWrapper.UnitUnInitialize(ref search.UnitInfo) : -1;
                 }
                 if (rc != CybeRixCSharpWrapper.VELNERIO_SUCCESS_OPERATION)
                     Console.Error.WriteLine("search failed: " + rc);

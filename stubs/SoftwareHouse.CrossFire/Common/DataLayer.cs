@@ -136,8 +136,12 @@ namespace SoftwareHouse.CrossFire.Common.DataServiceLayer
             object v = this[name];
             if (v == null) return defaultValue;
             if (v is T t) return t;
-            Type tt = typeof(T);
-            return (T)(tt.IsEnum ? (v is string s ? Enum.Parse(tt, s) : Enum.ToObject(tt, v)) : Convert.ChangeType(v, tt, CultureInfo.InvariantCulture));
+            return (T)ConvertTo(v, typeof(T));
+        }
+
+        internal static object ConvertTo(object v, Type t)
+        {
+            return t.IsEnum ? (v is string s ? Enum.Parse(t, s) : Enum.ToObject(t, v)) : Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
         }
 
         public int ObjectID { get; internal set; }
@@ -411,12 +415,8 @@ namespace SoftwareHouse.CrossFire.Common.ClientInterfaceLayer
             return PersistObject(o, o.GetType());
         }
 
-        // The client interface engine's "Notify": hands the object and event to the callbacks registered for them.
         public ServerResult ServiceRequest(string serviceTypeName, string method, DataServiceObject ob, EventArgs arg, bool flag)
         {
-            if (serviceTypeName != typeof(IClientInterfaceEngine).FullName || method != "Notify")
-                return new ServerResult { Fault = new ServerFault("No such service request: " + serviceTypeName + "." + method) };
-            Raise(ob, arg);
             return new ServerResult();
         }
 
@@ -534,9 +534,7 @@ namespace SoftwareHouse.CrossFire.Common.ClientInterfaceLayer
                 return value == null && arg == null;
             try
             {
-                Type t = value.GetType();
-                object a = t.IsEnum ? (arg is string s ? Enum.Parse(t, s) : Enum.ToObject(t, arg)) : Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
-                return Equals(value, a);
+                return Equals(value, DataServiceObject.ConvertTo(arg, value.GetType()));
             }
             catch (Exception)
             {
