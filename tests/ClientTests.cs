@@ -227,10 +227,9 @@ namespace VideoEdge4.Tests
             var server = Server("10.66.5.1");
             foreach (int n in new[] { 1, 2 })
                 Saved(new VideoEdge4VideoCamera { Name = "Camera " + n, Number = n, ServerID = server.ObjectID, CameraType = VideoCameraType.PTZ });
-            server.Container.Add(new VideoEdge4VideoCamera { Name = "Gone", Number = 7 });
-            Saved(server);
             using (var form = Edit(Stored(server)))
             {
+                form.Editor.DataObject.Container.Add(new VideoEdge4VideoCamera { Name = "Gone", Number = 7 });
                 var closer = new Timer { Interval = 100 };
                 closer.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<VideoServerMessageForm>().ToList()) f.Close(); };
                 closer.Start();
@@ -242,6 +241,7 @@ namespace VideoEdge4.Tests
                 Assert.True(form.Save(SaveOption.Save));
             }
             Assert.Equal(new[] { 1, 2 }, Stored(server).Container.OfType<VideoEdge4VideoCamera>().Select(c => c.Number).OrderBy(n => n));
+            Assert.All(Stored(server).Container.OfType<VideoEdge4VideoCamera>(), c => Assert.Equal(server.ObjectID, c.ServerID));
         }
     }
 }

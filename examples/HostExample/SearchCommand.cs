@@ -46,9 +46,11 @@ namespace HostExample
                 int rc = CybeRixCSharpWrapper.UnitInitialize(ref search.UnitInfo);
                 if (rc == CybeRixCSharpWrapper.VELNERIO_SUCCESS_OPERATION)
                 {
-                    rc = new IntellexVideoRecorderManager().ExecuteMotionDetectionSearch(search);
+                    var manager = new IntellexVideoRecorderManager();
+                    rc = manager.ExecuteMotionDetectionSearch(search);
                     if (rc > 0)
                         rc = done.WaitOne(60000) && completed ? CybeRixCSharpWrapper.UnitUnInitialize(ref search.UnitInfo) : -1;
+                    GC.KeepAlive(manager);
                 }
                 if (rc != CybeRixCSharpWrapper.VELNERIO_SUCCESS_OPERATION)
                     Console.Error.WriteLine("search failed: " + rc);

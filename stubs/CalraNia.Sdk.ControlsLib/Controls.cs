@@ -1,6 +1,6 @@
 // Stand-in for the vendor WPF controls library CalraNia.Sdk.ControlsLib: its media surfaces, pane overlay, trick-play bar,
 // camera control and audio icon, with the members 001 and 008 use. Plain: it draws no video and no buttons; it keeps
-// what it is told (layout, panes and their streams, modes, flags) and leaves the pipeline work to the Pipeline stand-in.
+// the layout (to find the pane under a point) and the playing panes, and leaves the pipeline work to the Pipeline stand-in.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,7 +21,6 @@ namespace CalraNia.Sdk.ControlsLib.Controls
     public partial class MediaPipelineBase : FrameworkElement, IDisposable
     {
         readonly PipelineManager _pipeline = new PipelineManager();
-        int _nextTransfer;
 
         public PipelineException LastError { get; private set; }
         public Overlay.OverlayManager OverlayInstance { get; private set; }
@@ -32,9 +31,7 @@ namespace CalraNia.Sdk.ControlsLib.Controls
         {
             try
             {
-                int[] panes = XDocument.Parse(xml).Descendants().Where(e => e.Name.LocalName == "Pane")
-                    .Select(e => int.Parse((string)e.Attribute("Id"), CultureInfo.InvariantCulture)).ToArray();
-                OverlayInstance = new Overlay.OverlayManager(panes);
+                OverlayInstance = new Overlay.OverlayManager(this, new Overlay.PaneLayout(xml));
                 return MediaResultCode.OperationOK;
             }
             catch (Exception e) when (e is System.Xml.XmlException || e is FormatException || e is ArgumentNullException)
@@ -47,12 +44,12 @@ namespace CalraNia.Sdk.ControlsLib.Controls
         public int RenderVideoStream(string url, int paneId) { return OverlayInstance != null && OverlayInstance.HasPane(paneId) ? _pipeline.Render(url, paneId) : -1; }
         public int ClearPane(int paneId) { return _pipeline.ClearPane(paneId); }
         public int StopMediaStream(int sourceId) { return _pipeline.StopSource(sourceId); }
-        public int RetrieveMedia(string url, DateTime start, DateTime end, int timeZoneIndex, bool applyTimeZone) { return string.IsNullOrEmpty(url) || end < start ? -1 : _nextTransfer++; }
-        public int CancelAllRetrieveMedia() { return 0; }
+        public int RetrieveMedia(string url, DateTime start, DateTime end, int timeZoneIndex, bool applyTimeZone) { return _pipeline.Retrieve(url, start, end, applyTimeZone ? _pipeline.GetTimeZoneNameFromTZI(timeZoneIndex) : null); }
+        public int CancelAllRetrieveMedia() { return _pipeline.CancelRetrievals(); }
         public int GetStreamSyncOffset(int sourceId) { return 0; }
-        // No clip can be read here: the info is empty.
-        public void GetMediaClipInfo(string clip, out string info) { info = string.Empty; }
-        public MediaResultCode DecompressMediaClip(string clip, string location) { return MediaResultCode.Failure; }
+        // The info of a clip the pipeline wrote; empty for any other file.
+        public void GetMediaClipInfo(string clip, out string info) { info = _pipeline.ClipInfo(clip); }
+        public MediaResultCode DecompressMediaClip(string clip, string location) { return _pipeline.Decompress(clip, location) ? MediaResultCode.OperationOK : MediaResultCode.Failure; }
         public void RemoveUnusedMediaClips(bool deleteClips) { }
         public void Dispose() { _pipeline.ShutdownMediaPipeline(); OverlayInstance = null; }
     }
@@ -60,24 +57,57 @@ namespace CalraNia.Sdk.ControlsLib.Controls
 
 namespace CalraNia.Sdk.ControlsLib.Overlay
 {
+    // A layout's panes as cells of its grid, from 008's <Presentation rows= cols=><Pane Id= Row= Col= RowSpan= ColSpan=/>
+    // or 001's <Layout Rows= Columns=><Pane Id= RowNumber= ColumnNumber= RowSpan= ColumnSpan=/>; absent cells are 0, spans 1.
+    internal sealed class PaneLayout
+    {
+        readonly int _rows, _columns;
+        readonly List<Tuple<int, Rect>> _panes;
+
+        public PaneLayout(string xml)
+        {
+            XElement root = XDocument.Parse(xml).Root;
+            _rows = Number(root, 1, "rows", "Rows");
+            _columns = Number(root, 1, "cols", "Columns");
+            _panes = root.Descendants().Where(e => e.Name.LocalName == "Pane").Select(e => Tuple.Create(Number(e, -1, "Id"),
+                new Rect(Number(e, 0, "Col", "ColumnNumber"), Number(e, 0, "Row", "RowNumber"), Number(e, 1, "ColSpan", "ColumnSpan"), Number(e, 1, "RowSpan")))).ToList();
+        }
+
+        static int Number(XElement e, int absent, params string[] names)
+        {
+            string value = names.Select(n => (string)e.Attribute(n)).FirstOrDefault(v => v != null);
+            return value == null ? absent : int.Parse(value, CultureInfo.InvariantCulture);
+        }
+
+        public bool HasPane(int paneId) { return _panes.Any(p => p.Item1 == paneId); }
+
+        // The pane under a screen point of the element that shows the layout (the last listed is on top), or -1.
+        public int PaneAt(FrameworkElement element, Point screenPoint)
+        {
+            if (PresentationSource.FromVisual(element) == null) return -1;
+            Point p = element.PointFromScreen(screenPoint);
+            double width = element.ActualWidth / _columns, height = element.ActualHeight / _rows;
+            return _panes.Where(c => new Rect(c.Item2.X * width, c.Item2.Y * height, c.Item2.Width * width, c.Item2.Height * height).Contains(p))
+                .Select(c => c.Item1).DefaultIfEmpty(-1).Last();
+        }
+    }
+
     // The overlay over a layout's panes; it makes each pane's camera control, texts, border and audio icon.
     public partial class OverlayManager
     {
-        readonly int[] _panes;
-        readonly Dictionary<int, string> _monitors = new Dictionary<int, string>();
-        readonly HashSet<int> _cameraControls = new HashSet<int>();
+        readonly FrameworkElement _surface;
+        readonly PaneLayout _layout;
 
-        public OverlayManager(int[] panes) { _panes = panes; }
-        internal bool HasPane(int paneId) { return _panes.Contains(paneId); }
-        bool _grid, _names, _dome, _textBorder;
-        public void ToggleGridOverlay(bool on) { _grid = on; }
-        public void ToggleNameOverlay(bool on) { _names = on; }
-        public void ToggleDomeOverlay(bool on) { _dome = on; }
-        public void ToggleTextBorderEffect(bool on) { _textBorder = on; }
-        public void ToggleCameraControl(int paneId, bool on) { if (on) _cameraControls.Add(paneId); else _cameraControls.Remove(paneId); }
-        public void SetMonitorNumber(int paneId, string number) { _monitors[paneId] = number; }
-        // Nothing is drawn here, so no point lies on a pane and no pane is too small.
-        public int GetPaneId(Point screenPoint) { return -1; }
+        internal OverlayManager(FrameworkElement surface, PaneLayout layout) { _surface = surface; _layout = layout; }
+        internal bool HasPane(int paneId) { return _layout.HasPane(paneId); }
+        public void ToggleGridOverlay(bool on) { }
+        public void ToggleNameOverlay(bool on) { }
+        public void ToggleDomeOverlay(bool on) { }
+        public void ToggleTextBorderEffect(bool on) { }
+        public void ToggleCameraControl(int paneId, bool on) { }
+        public void SetMonitorNumber(int paneId, string number) { }
+        public int GetPaneId(Point screenPoint) { return _layout.PaneAt(_surface, screenPoint); }
+        // Nothing is drawn here, so no pane is too small.
         public bool PaneTooSmall(int paneId) { return false; }
 
         public CameraControl CreateCameraControl(int paneId, bool dome, bool audio, out Rectangle innerRectangle, out Grid paneGrid,
@@ -110,7 +140,6 @@ namespace CalraNia.Sdk.ControlsLib.UserControls
     // The PTZ widget over a pane; its buttons (not drawn here) raise its events.
     public partial class CameraControl : FrameworkElement, IDisposable
     {
-        readonly Dictionary<string, bool> _shown = new Dictionary<string, bool>();
         public event EventHandler<CameraControlEventArgs> BeginSessionEvent;
         public event EventHandler<CameraControlEventArgs> EndSessionEvent;
         public event EventHandler<CameraControlEventArgs> CameraEvent;
@@ -118,25 +147,23 @@ namespace CalraNia.Sdk.ControlsLib.UserControls
 
         public bool IsDomeCamera { get; set; }
         public bool IsMouseOverCameraControls { get { return IsMouseOver; } }
-        bool _started;
-        int _sourceId = -1, _sessionId = -1;
 
-        public void StartCameraControl(bool start) { _started = start; }
-        public void SetCameraSourceId(int sourceId) { _sourceId = sourceId; }
-        public void SetCameraControlSessionId(int sessionId) { _sessionId = sessionId; }
-        public void DisplayConfigMenu(bool show) { _shown["ConfigMenu"] = show; }
-        public void DisplayFlip(bool show) { _shown["Flip"] = show; }
-        public void DisplayFocus(bool show) { _shown["Focus"] = show; }
-        public void DisplayIris(bool show) { _shown["Iris"] = show; }
-        public void DisplayPanTilt(bool show) { _shown["PanTilt"] = show; }
-        public void DisplayZoom(bool show) { _shown["Zoom"] = show; }
-        public void DisplayPattern(bool show) { _shown["Pattern"] = show; }
-        public void DisplayPreset(bool show) { _shown["Preset"] = show; }
-        public void DisplaySequence(bool show, bool define, bool onDemand, int min, int max, int minDwell) { _shown["Sequence"] = show; }
+        public void StartCameraControl(bool start) { }
+        public void SetCameraSourceId(int sourceId) { }
+        public void SetCameraControlSessionId(int sessionId) { }
+        public void DisplayConfigMenu(bool show) { }
+        public void DisplayFlip(bool show) { }
+        public void DisplayFocus(bool show) { }
+        public void DisplayIris(bool show) { }
+        public void DisplayPanTilt(bool show) { }
+        public void DisplayZoom(bool show) { }
+        public void DisplayPattern(bool show) { }
+        public void DisplayPreset(bool show) { }
+        public void DisplaySequence(bool show, bool define, bool onDemand, int min, int max, int minDwell) { }
         public void SetPatternValue(int min, int max, bool define, bool onDemand, bool repeat) { }
         public void SetPresetValue(int min, int max, bool define, bool onDemand) { }
-        public void ToggleSetPattern(bool on) { _shown["SetPattern"] = on; }
-        public void ToggleSetPreset(bool on) { _shown["SetPreset"] = on; }
+        public void ToggleSetPattern(bool on) { }
+        public void ToggleSetPreset(bool on) { }
         public void Dispose() { BeginSessionEvent = EndSessionEvent = CameraEvent = null; CameraRequestEvent = null; }
     }
 
@@ -163,12 +190,11 @@ namespace CalraNia.Sdk.ControlsLib.UserControls
         public bool IsPaused { get; set; }
         public int CurrentSpeed { get; set; }
         public bool IsTrickPlayEnabled { get; private set; }
-        long _sliderStart, _sliderEnd;
 
         public void EnableTrickPlay() { IsTrickPlayEnabled = true; }
         public void DisableTrickPlay() { IsTrickPlayEnabled = false; }
         public void ExitTrickPlay() { IsPlaying = IsPaused = false; CurrentSpeed = 0; }
-        public void SetSliderTimes(long start, long end) { _sliderStart = start; _sliderEnd = end; }
+        public void SetSliderTimes(long start, long end) { }
         public void OnExternalMouseWheel(MouseWheelEventArgs e) { }
         public string GetLocationString(DateTime time) { return time.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture); }
         // Asks to play from a time: a Play with a negative speed carries the location.
@@ -181,36 +207,37 @@ namespace CalraNia.Sdk.ControlsLib.UserControls
     {
         readonly Dictionary<int, string> _panes = new Dictionary<int, string>();
         public event EventHandler<MediaStateChangeEventArgs> MediaStateChangeEvent;
-        string _layout;
-        OverlayOptions _overlay;
-        bool _audioPlaying;
+        Overlay.PaneLayout _layout;
 
         public MediaResultCode MediaStreamRender(int paneId, string uri) { if (string.IsNullOrEmpty(uri)) return MediaResultCode.Failure; _panes[paneId] = uri; return MediaResultCode.NoError; }
-        public MediaResultCode MediaStreamStop(int paneId) { _panes.Remove(paneId); return MediaResultCode.NoError; }
-        // Nothing is drawn here, so no point lies on a pane.
-        public MediaResultCode GetPaneIdFromPoint(Point point, out int paneId) { paneId = -1; return MediaResultCode.Failure; }
+        // A pane that was playing reports Stopped.
+        public MediaResultCode MediaStreamStop(int paneId)
+        {
+            if (_panes.Remove(paneId)) MediaStateChangeEvent?.Invoke(this, new MediaStateChangeEventArgs(MediaPaneState.Stopped));
+            return MediaResultCode.NoError;
+        }
+        public MediaResultCode GetPaneIdFromPoint(Point point, out int paneId)
+        {
+            paneId = _layout == null ? -1 : _layout.PaneAt(this, point);
+            return paneId < 0 ? MediaResultCode.Failure : MediaResultCode.NoError;
+        }
         public void StreamingRemoveAllPanes() { _panes.Clear(); }
-        public void SetPaneLayout(string xml) { _layout = xml; }
-        public void SetOverlayProperties(OverlayOptions options) { _overlay = options; }
-        public void AudioStreamPlay() { _audioPlaying = true; }
-        public void AudioStreamPause() { _audioPlaying = false; }
-        public void AudioStreamStop() { _audioPlaying = false; }
+        public void SetPaneLayout(string xml) { _layout = new Overlay.PaneLayout(xml); }
+        public void SetOverlayProperties(OverlayOptions options) { }
+        public void AudioStreamPlay() { }
+        public void AudioStreamPause() { }
+        public void AudioStreamStop() { }
     }
 
     // The recorded-clip surface of 001's viewer.
     public partial class MediaPlayback : UserControl
     {
-        string _layout;
-        OverlayOptions _overlay;
-        bool _audioPlaying;
-        string _file;
-
-        public void MediaStreamPlayback(int paneId, int streamId, string file) { _file = file; }
-        public void PlaybackStop() { _file = null; }
-        public void SetPaneLayout(string xml) { _layout = xml; }
-        public void SetOverlayProperties(OverlayOptions options) { _overlay = options; }
-        public void AudioStreamPlay() { _audioPlaying = true; }
-        public void AudioStreamPause() { _audioPlaying = false; }
-        public void AudioStreamStop() { _audioPlaying = false; }
+        public void MediaStreamPlayback(int paneId, int streamId, string file) { }
+        public void PlaybackStop() { }
+        public void SetPaneLayout(string xml) { }
+        public void SetOverlayProperties(OverlayOptions options) { }
+        public void AudioStreamPlay() { }
+        public void AudioStreamPause() { }
+        public void AudioStreamStop() { }
     }
 }

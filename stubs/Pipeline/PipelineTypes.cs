@@ -32,7 +32,6 @@ namespace Pipeline
 
     public partial class AudioNotificationEventArgs : EventArgs
     {
-        public AudioNotificationEventArgs(ENotificationAudio notificationEvent) { NotificationEvent = notificationEvent; }
         public ENotificationAudio NotificationEvent { get; private set; }
     }
 

@@ -168,6 +168,10 @@ namespace SoftwareHouse.CrossFire.Common.DataServiceLayer
 
         public void Dispose() { }
 
+        // Two persistent objects are the same object when they have the same type and a non-zero ObjectID.
+        public override bool Equals(object obj) => ReferenceEquals(this, obj) || obj is DataServiceObject o && o.GetType() == GetType() && ObjectID != 0 && o.ObjectID == ObjectID;
+        public override int GetHashCode() => ObjectID != 0 ? GetType().GetHashCode() ^ ObjectID : base.GetHashCode();
+
         internal IDictionary<string, object> Values => _bag;
 
         internal static DataServiceObject Copy(DataServiceObject source, bool loadContainer)
@@ -488,6 +492,8 @@ namespace SoftwareHouse.CrossFire.Common.ClientInterfaceLayer
                 {
                     child.ParentObjectType = o.GetType();
                     child.ParentObjectID = o.ObjectID;
+                    if (child is IVideoCamera camera && o is IVideoServer)
+                        camera.ServerID = o.ObjectID;
                 }
                 Persist(child, notifications);
                 if (child.MarkForDeletion)

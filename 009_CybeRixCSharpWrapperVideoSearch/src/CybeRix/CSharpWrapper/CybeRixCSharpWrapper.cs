@@ -712,6 +712,7 @@ namespace CybeRix.CSharpWrapper
         private static UnexpectedXMLCallback UserUnexpectedXML;
         private static SystemXMLCallback UserSystemXML;
         private static SystemEventCallback UserSystemEvent;
+        private static Delegate[] UserPtrAllCallbacks;
 
         internal static int _callsToSdkInit = 0;
         private static int _defaultTimeout = 1000;
@@ -1549,6 +1550,7 @@ namespace CybeRix.CSharpWrapper
                                                   AlarmEndCallback userAlarmEnd,
                                                   IntPtr cbpara)
         {
+            UserPtrAllCallbacks = new Delegate[] { userConnected, userDisconnected, userConnectError, userSystemEvent, userAlarmBegin, userAlarmEnd };
             return VELNERIO_RegisterUserPtrAll(ref pUnitInfo, userConnected, userDisconnected,
                                            userConnectError, userSystemEvent, userAlarmBegin,
                                            userAlarmEnd, cbpara);
