@@ -86,9 +86,8 @@ namespace CalraNia.Sdk.ControlsLib.Overlay
         {
             if (PresentationSource.FromVisual(element) == null) return -1;
             Point p = element.PointFromScreen(screenPoint);
-            double width = element.ActualWidth / _columns, height = element.ActualHeight / _rows;
-            return _panes.Where(c => new Rect(c.Item2.X * width, c.Item2.Y * height, c.Item2.Width * width, c.Item2.Height * height).Contains(p))
-                .Select(c => c.Item1).DefaultIfEmpty(-1).Last();
+            var cell = new Point(p.X * _columns / element.ActualWidth, p.Y * _rows / element.ActualHeight);
+            return _panes.Where(c => c.Item2.Contains(cell)).Select(c => c.Item1).DefaultIfEmpty(-1).Last();
         }
     }
 

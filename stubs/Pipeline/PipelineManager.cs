@@ -153,7 +153,7 @@ namespace Pipeline
             try
             {
                 DateTime utc = applyDst ? TimeZoneInfo.ConvertTimeToUtc(local, zone) : local - zone.BaseUtcOffset;
-                return (int)(utc - new DateTime(1970, 1, 1)).TotalSeconds;
+                return (int)Epoch(utc);
             }
             catch (ArgumentException) { return -1; }
         }
