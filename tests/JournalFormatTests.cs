@@ -1,3 +1,5 @@
+using System.IO;
+using System.Runtime.Serialization;
 using CalmeLio.Common.VideoEdge4.Common;
 using SoftwareHouse.CrossFire.Common.Core;
 using SoftwareHouse.CrossFire.Common.LogMessageFormats;
@@ -54,6 +56,17 @@ namespace VideoEdge4.Tests
             journaling.AddMessageItem("PrimaryObjectName", "X");
             journaling.SetMessageCode(DeviceActivityJournalTags.DeviceStateCode.ToString(), code.ToString(), (int)code);
             Assert.Equal(expected, Send(journaling));
+        }
+
+        // A message carrying the default (Unknown) code crosses the data contract too.
+        [Fact]
+        public void DeviceStateCodeUnknownSerializes()
+        {
+            var serializer = new DataContractSerializer(typeof(JournalLogDeviceStateCodes));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, JournalLogDeviceStateCodes.Unknown);
+            stream.Position = 0;
+            Assert.Equal(JournalLogDeviceStateCodes.Unknown, serializer.ReadObject(stream));
         }
     }
 }

@@ -13,6 +13,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         /// <summary>
         /// Unknown device event.
         /// </summary>
+        [EnumMember]
         Unknown,
 
         /// <summary>
