@@ -113,7 +113,7 @@ namespace CalmeLio.Common.VideoEdge4.Objects
             set { this["Monitor"] = value; }
         }
 
-        [PropertyCacheEnabled("Enabled")]
+        [PropertyCacheEnabled("Online, VideoServerAlarm")]
         [MonitorState()]
         [NoAuditDetail(NoAuditDetailAttributeOptions.All)]
         [ToolTipText(typeof(VideoEdge4VideoServer), "VideoEdge4VideoServerMonitorStateToolTipText")]
