@@ -1,7 +1,8 @@
 using System;
 using System.IO;
 using System.Configuration;
-using System.Security.Permissions;
+using System.Security.AccessControl;
+using System.Security.Principal;
 
 namespace DorraRaUtilities
 {
@@ -83,8 +84,14 @@ namespace DorraRaUtilities
                 file.Write(emptyconfig);
                 file.Close();
                 File.SetAttributes(confpath, FileAttributes.Normal);
-                FileIOPermission access = new FileIOPermission(FileIOPermissionAccess.AllAccess, confpath);
-                access.SetPathList(FileIOPermissionAccess.AllAccess, confpath);
+                // every user of the machine may change the shared options file
+                try
+                {
+                    FileSecurity access = File.GetAccessControl(confpath);
+                    access.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null), FileSystemRights.FullControl, AccessControlType.Allow));
+                    File.SetAccessControl(confpath, access);
+                }
+                catch (PlatformNotSupportedException) { } // no Windows file rights here (Mono on Unix): the file keeps the system's
             }
         }
     }
