@@ -271,6 +271,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                         case "CameraName":
                             break;
                         case "CameraStatus":
+                            lock (_lockerRefreshCameras) // not while a refresh imports the cameras
                             {
                                 string nStr = lDict["camera"];
                                 int intN = int.Parse(nStr);
