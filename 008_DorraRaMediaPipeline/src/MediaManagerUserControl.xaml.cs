@@ -1252,10 +1252,10 @@ namespace DorraRa.MediaPipeline
 							if(tooSmall)
 							{
 								//update the visibility to hidden to fix the overlay in SP8404 when going to and from a maximized signle pane histroical monitor.
-                                visible = Visibility.Hidden;
-								item.UpdateCameraNameVisibility( visible );
-								item.UpdateUnitNameVisibility( visible );
-								item.UpdateDateTimeVisibilty( visible );
+                                Visibility hidden = Visibility.Hidden;
+								item.UpdateCameraNameVisibility( hidden );
+								item.UpdateUnitNameVisibility( hidden );
+								item.UpdateDateTimeVisibilty( hidden );
 						}
 					}
 				}
@@ -1599,6 +1599,7 @@ namespace DorraRa.MediaPipeline
 					timeZoneLocation = PipelineInstance.GetTimeZoneNameFromTZI(tzi);
 				}
 				catch ( FormatException ) { }
+				catch ( ArgumentNullException ) { }
 
                 // InvokeAsNessessary runs synchronously, so sessionId holds SetRenderMedia's
                 // result when it is returned.
@@ -2698,9 +2699,9 @@ namespace DorraRa.MediaPipeline
 
 			if (mediaSession != null)
 			{
-				// Off the UI thread the grid's own size is tested; on the UI thread the overlay
-				// decides.
-				if (Dispatcher.CurrentDispatcher != this.Dispatcher)
+				// On the UI thread, which owns the grid, the grid's own size is tested; off it the
+				// overlay decides.
+				if (Dispatcher.CurrentDispatcher == this.Dispatcher)
 				{
 					if (mediaSession.PaneGrid != null)
 					{
@@ -4065,7 +4066,7 @@ namespace DorraRa.MediaPipeline
 							// When the audio source leaves an otherwise empty group, trick play
 							// ends fully if nothing is selected; otherwise only the bar leaves
 							// trick play.
-							lock (this._inTrickPlay)
+							lock (this._inTrickPlayLock)
 							{
 								if (this._inTrickPlay.Contains(session.AudioSourceId))
 								{
@@ -6170,16 +6171,19 @@ namespace DorraRa.MediaPipeline
 					}
 
 					// Audio sources of capable sessions join the investigator group as well.
-					foreach (KeyValuePair<int, MediaSession> kvp in this._sessionList)
+					lock (this._sessionLock)
 					{
-						if (kvp.Value.StreamingCapable)
+						foreach (KeyValuePair<int, MediaSession> kvp in this._sessionList)
 						{
-							lock (this._inTrickPlayLock)
+							if (kvp.Value.StreamingCapable)
 							{
-								this._inTrickPlay.Add(kvp.Value.SourceId);
-								if (kvp.Value.AudioSourceId != -1)
+								lock (this._inTrickPlayLock)
 								{
-									this._inTrickPlay.Add(kvp.Value.AudioSourceId);
+									this._inTrickPlay.Add(kvp.Value.SourceId);
+									if (kvp.Value.AudioSourceId != -1)
+									{
+										this._inTrickPlay.Add(kvp.Value.AudioSourceId);
+									}
 								}
 							}
 						}
@@ -6667,7 +6671,7 @@ namespace DorraRa.MediaPipeline
 					// Pane ids are copied first, because ClearMediaPane removes sessions from
 					// _sessionList while the loop runs.
 					List<int> panes = new List<int>();
-					lock (this._sessionList)
+					lock (this._sessionLock)
 					{
 						foreach (MediaSession session in this._sessionList.Values)
 						{
