@@ -87,12 +87,12 @@ namespace DorraRa.MediaPipeline
         private double _originalInnerThickness; //Original inner rectangle thickness
         private Brush _originalInnerBrush; //Orignial inner rectangle colour brush
         /// <summary>
-        /// Last brush passed to UpdateInnerRectangleColour. It stays null until then, which is why
-        /// ClearAlarm checks it before restoring.
+        /// Last brush passed to UpdateInnerRectangleColour, the rectangle's original brush until
+        /// then. It is null while no rectangle is attached, which is why ClearAlarm checks it.
         /// </summary>
         private Brush _currentBrush; //Current brush
         /// <summary>
-        /// Last thickness passed to UpdateInnerRectangleThickness, 0 until the first call; alarm
+        /// Last thickness passed to UpdateInnerRectangleThickness, the original until then; alarm
         /// flashes and StopBlinkingHighlight restore the border to it.
         /// </summary>
         private double _currentThickness; //Current border thickness        
@@ -232,6 +232,8 @@ namespace DorraRa.MediaPipeline
                     {                       
                         _originalInnerThickness = _innerRectangle.StrokeThickness;                        
                         _originalInnerBrush = _innerRectangle.Stroke;
+                        _currentThickness = _originalInnerThickness;
+                        _currentBrush = _originalInnerBrush;
                         _innerRectangleThickness = new DataBinding("DoublePrecision", Shape.StrokeThicknessProperty, _innerRectangle);
                         _innerRectangleColour = new DataBinding("Colour", Shape.StrokeProperty, _innerRectangle);
                         _innerRectangleThickness.Source.DoublePrecision = _originalInnerThickness;                        
@@ -771,6 +773,7 @@ namespace DorraRa.MediaPipeline
             Action stopBlinking = new Action(() =>
             {
                 _animatedBrush.ClearValue(SolidColorBrush.ColorProperty);
+                _animatedBrush.BeginAnimation(Brush.OpacityProperty, null);
             });
 
             if (Dispatcher.CurrentDispatcher != _animatedBrush.Dispatcher)
@@ -789,10 +792,14 @@ namespace DorraRa.MediaPipeline
 
         /// <summary>
         /// Fires when a time-limited blink ends; a blink that repeats forever never reaches here.
+        /// A blink already stopped no longer shows its brush, and then the border is left as is.
         /// </summary>
         private void OnAnimationCompleted(object sender, EventArgs e)
         {
-            StopBlinkingHighlight();
+            if (_innerRectangleColour.Source.Colour == _animatedBrush)
+            {
+                StopBlinkingHighlight();
+            }
         }
 
         /// <summary>
