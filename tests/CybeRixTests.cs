@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Threading;
 using CybeRix.CSharpWrapper.VideoSearch;
 using CybeRix.CSharpWrapper.VideoSearch.Arguments;
@@ -16,7 +18,8 @@ namespace VideoEdge4.Tests
         const string Units = "unit 127.0.0.1 5000 admin secret\nname Test unit\nversion 4.3\ntimezone 5 -300\nports COM1;COM2\n" +
             "camera 1 Entrance 30 1\ncamera 2 Yard 15 0\nuser admin 1234 255\nhandler PelcoP.Handler Pelco P\n" +
             "clip 1 2026-12-18T08:00:00Z 2026-12-18T08:02:30Z 0 0 40 40\nclip 1 2026-12-18T09:15:00Z 2026-12-18T09:15:20Z 60 60 100 100\n" +
-            "clip 1 2026-12-18T11:40:00Z 2026-12-18T11:45:00Z 10 50 30 90\nclip 2 2026-12-18T08:30:00Z 2026-12-18T08:31:00Z 0 0 100 100\n";
+            "clip 1 2026-12-18T11:40:00Z 2026-12-18T11:45:00Z 10 50 30 90\nclip 2 2026-12-18T08:30:00Z 2026-12-18T08:31:00Z 0 0 100 100\n" +
+            "unit 127.0.0.2 5000 admin secret\n";
         static readonly string UnitFile = WriteUnits();
         W.VELNERIO_UNIT_INFO u = new W.VELNERIO_UNIT_INFO { szIP = "127.0.0.1", usPort = 5000, szUserName = "admin", szPassword = "secret" };
         readonly List<string> seen = new List<string>();
@@ -328,6 +331,79 @@ namespace VideoEdge4.Tests
             Assert.Equal(W.VELNERIO_ERROR_NO_CAMERA_AVAILABLE, W.StartVideoSearching(ref u, "2026-12-18T00:00:00Z", "2026-12-19T00:00:00Z", 0, 3, 4, 4, all, 5, found, null, complete, IntPtr.Zero));
             GC.KeepAlive(found);
             GC.KeepAlive(complete);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void RegisterUnheld(W.VELNERIO_UNIT_INFO unit)
+        {
+            Assert.Equal(1, W.RegisterUserPtrAll(ref unit, null, (ip, n, p) => { Saw("own disconnected " + ip); return 0; }, null, null, null, null, IntPtr.Zero));
+        }
+
+        [Fact]
+        public void PerUnitCallbacksOutliveTheCallersReferences()
+        {
+            var other = u;
+            other.szIP = "127.0.0.2";
+            Assert.Equal(1, W.UnitInitialize(ref other));
+            RegisterUnheld(u);
+            RegisterUnheld(other);   // registering a second unit must not drop the first one's callbacks
+            for (int i = 0; i < 3; i++) { GC.Collect(); GC.WaitForPendingFinalizers(); }
+            Assert.Equal(1, W.UnitUnInitialize(ref u));
+            Assert.Equal(new[] { "own disconnected 127.0.0.1" }, Seen);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void SearchUnheld(CountdownEvent done)
+        {
+            var all = Enumerable.Repeat((byte)1, 16).ToArray();
+            Assert.True(W.StartVideoSearching(ref u, "2026-12-18T00:00:00Z", "2026-12-19T00:00:00Z", 60, 1, 4, 4, all, 5,
+                (s, sn, e, en, cam, p) => { Saw("raw " + s); return 0; }, null, p => { done.Signal(); return 0; }, IntPtr.Zero) > 0);
+            Assert.True(new IntellexVideoRecorderManager().ExecuteMotionDetectionSearch(new MotionDetectionSearchArgs
+            {
+                UnitInfo = u, CameraIndexList = new[] { 2 }, StartTime = "2026-12-18T08:00:00Z", EndTime = "2026-12-18T09:00:00Z",
+                DurationTime = 0, MotionSensitivity = 5, GridRegion = new GridRegionCollection<bool>(1, 1) { [0, 0] = true }, SearchId = 4,
+                ClipFound = (o, e) => Saw("clip " + e.UtcStartDateTime), CompleteCallback = (o, e) => done.Signal(),
+            }) > 0);
+        }
+
+        [Fact]
+        public void SearchCallbacksOutliveTheCallersReferences()
+        {
+            var done = new CountdownEvent(2);
+            SearchUnheld(done);
+            for (int i = 0; i < 3; i++) { GC.Collect(); GC.WaitForPendingFinalizers(); }
+            Assert.True(done.Wait(5000));
+            Assert.Equal(new[] { "clip 2026-12-18T08:30:00Z", "raw 2026-12-18T08:00:00Z", "raw 2026-12-18T11:40:00Z" }, Seen.OrderBy(e => e));
+        }
+
+        [Fact]
+        public void SecondSearchOnARunningManagerIsRefused()
+        {
+            var manager = new IntellexVideoRecorderManager();
+            var done = new ManualResetEvent(false);
+            var grid = new GridRegionCollection<bool>(1, 1) { [0, 0] = true };
+            Func<int, MotionDetectionSearchArgs> search = id => new MotionDetectionSearchArgs
+            {
+                UnitInfo = u, CameraIndexList = new[] { 1 }, StartTime = "2026-12-18T00:00:00Z", EndTime = "2026-12-19T00:00:00Z",
+                DurationTime = 0, MotionSensitivity = 5, GridRegion = grid, SearchId = id,
+                ClipFound = (o, e) => Saw("clip " + e.SearchId), CompleteCallback = (o, e) => { Saw("complete " + e.SearchId); done.Set(); },
+            };
+            Assert.True(manager.ExecuteMotionDetectionSearch(search(1)) > 0);
+            Assert.Equal(W.VELNERIO_ERROR_IN_VIDEO_SEARCHING, manager.ExecuteMotionDetectionSearch(search(2)));
+            Assert.True(done.WaitOne(5000));
+            Assert.Equal(new[] { "clip 1", "clip 1", "clip 1", "complete 1" }, Seen);
+            Assert.True(manager.ExecuteMotionDetectionSearch(search(3)) > 0);
+        }
+
+        [Fact]
+        public void GridRegionPtrHoldsTheCellsRowByRow()
+        {
+            var grid = new GridRegionCollection<bool>(3, 2) { [2, 0] = true, [0, 1] = true };
+            IntPtr cells = grid.GridRegionPtr;
+            var bytes = new byte[6];
+            Marshal.Copy(cells, bytes, 0, bytes.Length);
+            Marshal.FreeHGlobal(cells);
+            Assert.Equal(new byte[] { 0, 0, 1, 1, 0, 0 }, bytes);
         }
 
         [Fact]

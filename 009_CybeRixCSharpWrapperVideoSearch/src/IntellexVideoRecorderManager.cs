@@ -9,6 +9,7 @@ namespace CybeRix.CSharpWrapper.VideoSearch {
         private const int                           GENERATE_SAMPLE_RESULTS_COUNT = 5;
 
         private bool                                cancelClicked;
+        private int                                 searching;
 
         private MotionDetectionSearchArgs           searchArgs;
         private CybeRixCSharpWrapper.ClipFoundCallback     userClipFound;
@@ -17,6 +18,8 @@ namespace CybeRix.CSharpWrapper.VideoSearch {
         private CybeRixCSharpWrapper.SearchProgressCallback userSearchProgress;
 
         public int ExecuteMotionDetectionSearch(MotionDetectionSearchArgs args) {
+            if (this.searching > 0)
+                return CybeRixCSharpWrapper.VELNERIO_ERROR_IN_VIDEO_SEARCHING;
             this.searchArgs = args;
 
             this.userClipFound    = new CybeRixCSharpWrapper.ClipFoundCallback  (this.ClipFound);
@@ -52,16 +55,20 @@ namespace CybeRix.CSharpWrapper.VideoSearch {
                 IntPtr.Zero
             );
 
+            if (returnCode > 0)
+                Interlocked.Increment(ref this.searching);
             return returnCode;
         }
 
         public int CancelSearch(int searchID) {
             this.cancelClicked = true;
+            this.searching = 0;
             return CybeRixCSharpWrapper.CancelSearch(searchID);
         }
         
         public int CancelAllSearch() {
             this.cancelClicked = true;
+            this.searching = 0;
             return CybeRixCSharpWrapper.CancelAllSearch();
         }
 
@@ -117,6 +124,7 @@ namespace CybeRix.CSharpWrapper.VideoSearch {
         private int Error(string szExceptionInfo, int nInfoSize, IntPtr cbpara)
         {
             var searchArguments = this.searchArgs;
+            Interlocked.Decrement(ref this.searching);
 
             var exception   = new Exception(szExceptionInfo);
             var errorArgs   = new ErrorEventArgs(searchArguments.SearchId, exception);
@@ -130,6 +138,7 @@ namespace CybeRix.CSharpWrapper.VideoSearch {
         private int SearchComplete(IntPtr cbpara)
         {
             var searchArguments = this.searchArgs;
+            Interlocked.Decrement(ref this.searching);
 
             if (searchArgs.CompleteCallback != null)
                 searchArgs.CompleteCallback(this, new SearchCompleteEventArgs(searchArguments.SearchId));

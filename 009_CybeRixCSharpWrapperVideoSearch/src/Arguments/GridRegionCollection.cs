@@ -31,11 +31,14 @@ namespace CybeRix.CSharpWrapper.VideoSearch.Arguments
             }
         }
 
+        // one byte a cell, row by row, as the SDK takes the grid region; the caller frees it with Marshal.FreeHGlobal
         public IntPtr GridRegionPtr
         {
             get {
-                IntPtr dataPtr = new IntPtr();
-                Marshal.StructureToPtr(gridRegion, dataPtr, true);
+                IntPtr dataPtr = Marshal.AllocHGlobal(GridRegionWidth * GridRegionHeight);
+                for (int r = 0; r < GridRegionHeight; r++)
+                    for (int c = 0; c < GridRegionWidth; c++)
+                        Marshal.WriteByte(dataPtr, GridRegionWidth * r + c, Convert.ToByte(gridRegion[c, r]));
                 return dataPtr;
             }
         }

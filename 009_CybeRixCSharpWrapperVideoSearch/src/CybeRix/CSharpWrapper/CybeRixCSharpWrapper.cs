@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -712,7 +713,9 @@ namespace CybeRix.CSharpWrapper
         private static UnexpectedXMLCallback UserUnexpectedXML;
         private static SystemXMLCallback UserSystemXML;
         private static SystemEventCallback UserSystemEvent;
-        private static Delegate[] UserPtrAllCallbacks;
+        private static readonly Dictionary<string, Delegate[]> UserPtrAllCallbacks = new Dictionary<string, Delegate[]>();
+        private static Delegate[] UserSearchCallbacks;
+        private static Delegate[] UserSearchExCallbacks;
 
         internal static int _callsToSdkInit = 0;
         private static int _defaultTimeout = 1000;
@@ -729,6 +732,8 @@ namespace CybeRix.CSharpWrapper
 
         public class SDKInitializeManager : IDisposable
         {
+            private bool disposed;
+
             public SDKInitializeManager()
             {
                 lock (CybeRixCSharpWrapper._callsToSdkInitLock)
@@ -738,9 +743,11 @@ namespace CybeRix.CSharpWrapper
                     {
                         try
                         {
-                            RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\CalraNia\\\\DorraRa", false);
-                            int timeout = (int)key.GetValue("ADSDKTimeout", CybeRixCSharpWrapper._defaultTimeout / 1000);
-                            CybeRixCSharpWrapper._defaultTimeout = timeout > 0 ? timeout * 1000 : CybeRixCSharpWrapper._defaultTimeout;
+                            using (RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\\\CalraNia\\\\DorraRa", false))
+                            {
+                                int timeout = (int)key.GetValue("ADSDKTimeout", CybeRixCSharpWrapper._defaultTimeout / 1000);
+                                CybeRixCSharpWrapper._defaultTimeout = timeout > 0 ? timeout * 1000 : CybeRixCSharpWrapper._defaultTimeout;
+                            }
                         }
                         catch (Exception)
                         {
@@ -776,10 +783,11 @@ namespace CybeRix.CSharpWrapper
 
             protected virtual void Dispose(bool disposing)
             {
-                if (disposing)
+                if (disposing && !this.disposed)
                 {
                     lock (CybeRixCSharpWrapper._callsToSdkInitLock)
                     {
+                        this.disposed = true;
                         CybeRixCSharpWrapper._callsToSdkInit--;
                         if (CybeRixCSharpWrapper._callsToSdkInit == 0)
                         {
@@ -1550,7 +1558,7 @@ namespace CybeRix.CSharpWrapper
                                                   AlarmEndCallback userAlarmEnd,
                                                   IntPtr cbpara)
         {
-            UserPtrAllCallbacks = new Delegate[] { userConnected, userDisconnected, userConnectError, userSystemEvent, userAlarmBegin, userAlarmEnd };
+            UserPtrAllCallbacks[pUnitInfo.szIP + ":" + pUnitInfo.usPort] = new Delegate[] { userConnected, userDisconnected, userConnectError, userSystemEvent, userAlarmBegin, userAlarmEnd };
             return VELNERIO_RegisterUserPtrAll(ref pUnitInfo, userConnected, userDisconnected,
                                            userConnectError, userSystemEvent, userAlarmBegin,
                                            userAlarmEnd, cbpara);
@@ -1607,6 +1615,7 @@ namespace CybeRix.CSharpWrapper
             {
                 return CybeRixCSharpWrapper.VELNERIO_ERROR_INVALID_REQUEST_DATA;
             }
+            UserSearchCallbacks = new Delegate[] { userClipFound, userError, userSearchComplete };
             return VELNERIO_StartVideoSearching(ref pBaseUnitInfo, szStartTime, szEndTime, sDurationTime, lCameraId, sGridWidth, sGridHeight,
                                                 gridRegion, sMotionSensitivity, userClipFound, userError, userSearchComplete, cbpara);
         }
@@ -1623,6 +1632,7 @@ namespace CybeRix.CSharpWrapper
             {
                 return CybeRixCSharpWrapper.VELNERIO_ERROR_INVALID_REQUEST_DATA;
             }
+            UserSearchExCallbacks = new Delegate[] { userClipFound, userError, userSearchComplete, userSearchProgress };
             return VELNERIO_StartVideoSearchingEx(ref pBaseUnitInfo, szStartTime, szEndTime, sDurationTime, lCameraId, sGridWidth, sGridHeight,
                                               gridRegion, sMotionSensitivity, userClipFound,
                                               userError, userSearchComplete, userSearchProgress, cbpara);
