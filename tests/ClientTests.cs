@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CalmeLio.Client.VideoEdge4.ClientComponent;
 using CalmeLio.Common.VideoEdge4.Common;
 using CalmeLio.Common.VideoEdge4.Objects;
+using CalraNia.Sdk.StandIn;
 using SoftwareHouse.CrossFire.Client.ClientComponentsFramework;
 using SoftwareHouse.CrossFire.Client.ClientComponentsFramework.ControlLibrary;
 using SoftwareHouse.CrossFire.Client.Core;
@@ -227,6 +228,10 @@ namespace VideoEdge4.Tests
             var server = Server("10.66.5.1");
             foreach (int n in new[] { 1, 2 })
                 Saved(new VideoEdge4VideoCamera { Name = "Camera " + n, Number = n, ServerID = server.ObjectID, CameraType = VideoCameraType.PTZ });
+            // the unit has a camera 3 that is not stored yet
+            var unit = StandInRecorders.Add("10.66.5.1", 80, "admin", "pw");
+            unit.AddCamera(2, "Camera 2", true);
+            unit.AddCamera(3, "Dock", false);
             using (var form = Edit(Stored(server)))
             {
                 form.Editor.DataObject.Container.Add(new VideoEdge4VideoCamera { Name = "Gone", Number = 7 });
@@ -238,9 +243,11 @@ namespace VideoEdge4.Tests
                 var cameras = form.Editor.DataObject.Container.OfType<VideoEdge4VideoCamera>().ToList();
                 Assert.True(cameras.Single(c => c.Number == 7).MarkForDeletion);
                 Assert.Equal(VideoCameraType.PTZ, cameras.Single(c => c.Number == 2 && !c.MarkForDeletion).CameraType);
+                Assert.Equal("Dock", cameras.Single(c => c.Number == 3 && !c.MarkForDeletion && c.CameraType == VideoCameraType.Fixed).Name);
                 Assert.True(form.Save(SaveOption.Save));
             }
-            Assert.Equal(new[] { 1, 2 }, Stored(server).Container.OfType<VideoEdge4VideoCamera>().Select(c => c.Number).OrderBy(n => n));
+            StandInRecorders.Remove(unit);
+            Assert.Equal(new[] { 1, 2, 3 }, Stored(server).Container.OfType<VideoEdge4VideoCamera>().Select(c => c.Number).OrderBy(n => n));
             Assert.All(Stored(server).Container.OfType<VideoEdge4VideoCamera>(), c => Assert.Equal(server.ObjectID, c.ServerID));
         }
     }

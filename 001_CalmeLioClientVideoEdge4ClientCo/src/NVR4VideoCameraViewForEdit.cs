@@ -159,7 +159,8 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
 
                 // Font size steps with parent height: below 200 gives 9pt, above 500 gives 16pt,
                 // and 200 to 500 inclusive gives the designer's 13pt. A new Font is created on
-                // every size change.
+                // every size change, and the one it replaces is disposed.
+                System.Drawing.Font replaced = this.videoLoss.Font;
                 if (this.Parent.Height < 200)
                 {
                     this.videoLoss.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -172,6 +173,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                 {
                     this.videoLoss.Font = new System.Drawing.Font("Microsoft Sans Serif", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 }
+                replaced.Dispose();
             }
         }
     }

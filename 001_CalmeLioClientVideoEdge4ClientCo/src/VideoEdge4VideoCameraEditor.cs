@@ -251,7 +251,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                 {
                     camera.CameraType = camera.CameraType;
                     // load camera type
-                    this.cameraTypeCboBox.SelectedText = camera.CameraType.ToString();
+                    this.cameraTypeCboBox.SelectedIndex = camera.CameraType == VideoCameraType.Fixed ? 0 : 1;
                 }
                 //disable update to camera type. must be read only.
                 if (camera.State != ObjectState.AddPending)

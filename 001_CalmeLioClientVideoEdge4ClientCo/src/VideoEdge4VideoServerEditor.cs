@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using CalmeLio.Common.VideoEdge4.Objects;
+using CalraNia.Sdk;
+using CalraNia.Sdk.Recorders;
 using SoftwareHouse.CrossFire.Client.ClientComponentsFramework.ControlLibrary;
 using SoftwareHouse.CrossFire.Client.Core;
 using SoftwareHouse.CrossFire.Client.VideoClientComponents;
@@ -172,6 +175,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                     dlg.MessageString = Properties.Resources.ImportCamera;
                     dlg.OkButton = true;
                     dlg.ShowDialog();
+                    dlg.Dispose();
                     this.Focus();
                     Refresh();
                 }
@@ -245,8 +249,9 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                 }
                 form.Show(ParentForm);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Properties.Resources.VideoEdge4, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #region VideoServerClientComponentBase Overrides
@@ -323,6 +328,22 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                     sCamera.Name = videoCamera.Name;
                     sCamera.VideoCameraType = videoCamera.CameraType;
                     cameras.Add(sCamera);
+                }
+            }
+
+            // The unit's cameras that are not stored yet, asked of the unit as the driver asks it.
+            VideoEdge4VideoServer unit = DataObject as VideoEdge4VideoServer;
+            RecorderClass recorder = new RecorderFactoryClass().CreateVideoEdgeNvr(unit.IPAddress, unit.UserID, unit.DecodedPassword, unit.RemotePort) as RecorderClass;
+            Array cameraList;
+            if (recorder != null && recorder.GetCameraList(out cameraList) == ResultCode.NoError)
+            {
+                foreach (int index in cameraList)
+                {
+                    ICameraInfo info;
+                    if (!cameras.Any(c => c.Number == index) && recorder.GetCamera(index, out info) == ResultCode.NoError)
+                    {
+                        cameras.Add(new SharedVideoCamera { Number = info.Index, Name = info.Name, VideoCameraType = info.IsControlable ? VideoCameraType.PTZ : VideoCameraType.Fixed });
+                    }
                 }
             }
             return cameras;
