@@ -22,8 +22,7 @@ namespace HostExample
 
         public static int Run(string[] args)
         {
-            string file = Environment.GetEnvironmentVariable("CALRANIA_SDK_STANDIN") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CalraNia.recorders.txt");
-            Environment.SetEnvironmentVariable("CALRANIA_SDK_STANDIN", file);
+            string file = Environment.GetEnvironmentVariable("CALRANIA_SDK_STANDIN");
             string[] r = args.Length >= 4 ? args : File.ReadLines(file).Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
                 .Where(f => f.Length >= 5 && f[0] == "recorder").Select(f => f.Skip(1).ToArray()).FirstOrDefault() ?? new string[0];
             if (r.Length < 4 || !int.TryParse(r[1], out int port))

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 
 namespace HostExample
@@ -10,6 +11,8 @@ namespace HostExample
         {
             string command = args.Length > 0 ? args[0] : "";
             string[] rest = args.Length > 0 ? new ArraySegment<string>(args, 1, args.Length - 1).ToArray() : args;
+            // the recorders the recorder SDK stand-in answers for (driver and client)
+            Environment.SetEnvironmentVariable("CALRANIA_SDK_STANDIN", Environment.GetEnvironmentVariable("CALRANIA_SDK_STANDIN") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CalraNia.recorders.txt"));
             switch (command)
             {
                 case "options": return OptionsCommand.Run(rest);
