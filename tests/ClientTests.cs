@@ -218,6 +218,10 @@ namespace VideoEdge4.Tests
                 F<Button>(form.Editor, "connectServerBtn").PerformClick();
                 Assert.False(import.Enabled);
                 F<Button>(form.Editor, "connectServerBtn").PerformClick();
+                Assert.False(import.Enabled);   // no recorder answers at 10.66.4.2
+                var unit = StandInRecorders.Add("10.66.4.2", 80, "admin", "pw");
+                F<Button>(form.Editor, "connectServerBtn").PerformClick();
+                StandInRecorders.Remove(unit);
                 Assert.True(import.Enabled);
             }
         }

@@ -257,7 +257,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
         #region VideoServerClientComponentBase Overrides
 
         /// <summary>
-        /// Checks if the unit is present
+        /// Checks if the unit is present: it gives its name to the address, port and credentials
         /// </summary>
         /// <returns>true if unit is present</returns>
         protected override bool IsUnitPresent()
@@ -282,6 +282,13 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
             }
             try
             {
+                // the unit answers only to its address, port and credentials
+                RecorderClass recorder = new RecorderFactoryClass().CreateVideoEdgeNvr(videoServerIP, userName, password, adminPort) as RecorderClass;
+                string recorderName;
+                if (recorder == null || recorder.GetRecorderName(out recorderName) != ResultCode.NoError)
+                {
+                    return false;
+                }
                 if (!server.Template)
                 {
                     if (isSaveAndNew)
