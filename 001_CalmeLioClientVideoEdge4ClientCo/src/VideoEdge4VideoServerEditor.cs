@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.Linq;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CalmeLio.Common.VideoEdge4.Objects;
 using CalraNia.Sdk;
@@ -285,7 +286,10 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                 // the unit answers only to its address, port and credentials
                 RecorderClass recorder = new RecorderFactoryClass().CreateVideoEdgeNvr(videoServerIP, userName, password, adminPort) as RecorderClass;
                 string recorderName;
-                if (recorder == null || recorder.GetRecorderName(out recorderName) != ResultCode.NoError)
+                bool present = recorder != null && recorder.GetRecorderName(out recorderName) == ResultCode.NoError;
+                if (recorder != null && Marshal.IsComObject(recorder))
+                    Marshal.FinalReleaseComObject(recorder);
+                if (!present)
                 {
                     return false;
                 }
@@ -353,6 +357,8 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                     }
                 }
             }
+            if (recorder != null && Marshal.IsComObject(recorder))
+                Marshal.FinalReleaseComObject(recorder);
             return cameras;
         }
 
