@@ -3143,14 +3143,15 @@ namespace DorraRa.MediaPipeline
                         if (this.PipelineInstance != null && PipelineInstance.GetSourceState(sourceId, out state2) == PipelineResult.OperationOK &&
                            (state2 != SourceState.Disconnected2 && state2 != SourceState.Connecting && state2 != SourceState.Cached))
                         {
-                            this.RemoveSourceFromTrickPlay(sourceId);
+                            this.BeginInvokeAsNessessary(() => this.RemoveSourceFromTrickPlay(sourceId));
                         }
                         break;
 
 					// Pipeline confirmation that the source joined the group: OnSourceInTrickPlay
-					// marks its panes Active.
+					// marks its panes Active. Both cases change the trick-play selection, which the
+					// pane clicks change on the UI thread, so they run there.
 					case MediaSourceState.InTrickPlay:
-						this.OnSourceInTrickPlay(sourceId);
+						this.BeginInvokeAsNessessary(() => this.OnSourceInTrickPlay(sourceId));
 						break;
                 }
             }
