@@ -44,9 +44,7 @@ public partial class CliQwertyComms : IKeyboardComms {
    [return: MarshalAs(UnmanagedType.U1)]
    public virtual bool CanPause()
    {
-      bool status = true;
-
-      return status;
+      return true;
    }
 
    // PauseCommunications
@@ -58,9 +56,7 @@ public partial class CliQwertyComms : IKeyboardComms {
    [return: MarshalAs(UnmanagedType.U1)]
    public unsafe virtual bool PauseCommunications()
    {
-      bool status = NativeMethods.CliQwertyComms_PauseCommunications( m_pQwertyComms );
-
-      return status;
+      return NativeMethods.CliQwertyComms_PauseCommunications( m_pQwertyComms );
    }
 
    // ResumeCommunications
@@ -72,9 +68,7 @@ public partial class CliQwertyComms : IKeyboardComms {
    [return: MarshalAs(UnmanagedType.U1)]
    public unsafe virtual bool ResumeCommunications()
    {
-      bool status = NativeMethods.CliQwertyComms_ResumeCommunications( m_pQwertyComms );
-
-      return status;
+      return NativeMethods.CliQwertyComms_ResumeCommunications( m_pQwertyComms );
    }
 
    // CanSend
@@ -86,9 +80,7 @@ public partial class CliQwertyComms : IKeyboardComms {
    [return: MarshalAs(UnmanagedType.U1)]
    public virtual bool CanSend()
    {
-      bool status = false;
-
-      return status;
+      return false;
    }
 
    // Beep
@@ -169,9 +161,7 @@ public partial class CliQwertyComms : IKeyboardComms {
    public virtual Guid Id {
       get
       {
-         Guid id = m_pKeyboard.Id;
-
-         return id;
+         return m_pKeyboard.Id;
       }
    }
 
@@ -180,9 +170,7 @@ public partial class CliQwertyComms : IKeyboardComms {
    public virtual int ActiveMonitor {
       get
       {
-         int monitor = m_pKeyboard.ActiveMonitor;
-
-         return monitor;
+         return m_pKeyboard.ActiveMonitor;
       }
       set
       {
