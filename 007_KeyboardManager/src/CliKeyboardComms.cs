@@ -37,7 +37,7 @@ public enum CliArgumentType
 
 public enum CliEventType
 {
-   NoNumberFound = unchecked( (int) -1 ),
+   NoNumberFound = -1,
    UnsupportedKeyboardEvent = 0,
    MonitorKeyboardEvent = 1,
    CameraKeyboardEvent = 2,
