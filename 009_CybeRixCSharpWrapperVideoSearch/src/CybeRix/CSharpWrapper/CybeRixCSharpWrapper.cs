@@ -810,12 +810,10 @@ namespace CybeRix.CSharpWrapper
 
         private static bool CheckUnitInfo(VELNERIO_UNIT_INFO pUnitInfo)
         {
-            bool bRet = CheckLength(pUnitInfo.szIP, CybeRixCSharpWrapper.MID_LEN, false) &&
+            return CheckLength(pUnitInfo.szIP, CybeRixCSharpWrapper.MID_LEN, false) &&
                         CheckLength(pUnitInfo.szPassword, CybeRixCSharpWrapper.MID_LEN, true) &&
                         CheckLength(pUnitInfo.szDomain, CybeRixCSharpWrapper.MAX_LEN, true) &&
                         CheckLength(pUnitInfo.szUserName, CybeRixCSharpWrapper.MID_LEN, true);
-            
-            return bRet;
         }
 
         private static bool CheckLength(string info, int length, bool isOptional)
