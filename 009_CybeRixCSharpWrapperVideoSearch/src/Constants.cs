@@ -6,13 +6,13 @@ namespace CybeRix.CSharpWrapper.VideoSearch
 
 	namespace Arguments
 	{
-		public delegate void ProgressEventHandler(object o, ProgressEventArgs progressEventArgs);
+		public delegate void ProgressEventHandler(object sender, ProgressEventArgs progressEventArgs);
 
-		public delegate void ClipFoundEventHandler(object o, ClipFoundEventArgs clipFoundEventArgs);
+		public delegate void ClipFoundEventHandler(object sender, ClipFoundEventArgs clipFoundEventArgs);
 
-		public delegate void ErrorEventHandler(object o, ErrorEventArgs eventArgs);
+		public delegate void ErrorEventHandler(object sender, ErrorEventArgs eventArgs);
 
-		public delegate void SearchCompleteEventHandler(object o, SearchCompleteEventArgs eventArgs);
+		public delegate void SearchCompleteEventHandler(object sender, SearchCompleteEventArgs eventArgs);
 	}
 
 	public interface IVideoRecorderManager
