@@ -16,7 +16,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         /// </summary>
         public override int MessageId
         {
-            get { return 0x15a4; }
+            get { return (int)SystemActivityMessageFormats.DriverActivity; }
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                return 0;
+                return (int)DeviceActivityMessageFormats.BeginDryContact;
             }
         }
 
@@ -132,7 +132,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                return 1;
+                return (int)DeviceActivityMessageFormats.EndDryContact;
             }
         }
 
@@ -199,7 +199,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                return 2;
+                return (int)DeviceActivityMessageFormats.BeginUserAlarm;
             }
         }
 
@@ -266,7 +266,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                return 3;
+                return (int)DeviceActivityMessageFormats.EndUserAlarm;
             }
         }
 
@@ -333,7 +333,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                return 4;
+                return (int)DeviceActivityMessageFormats.RecorderStateNormal;
             }
         }
 
@@ -400,7 +400,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                return 5;
+                return (int)DeviceActivityMessageFormats.StorageStatusNormal;
             }
         }
 
@@ -467,7 +467,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                return 6;
+                return (int)DeviceActivityMessageFormats.ProtectionStatusNone;
             }
         }
 
@@ -534,7 +534,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                return 7;
+                return (int)DeviceActivityMessageFormats.ProtectionStatusMonitor;
             }
         }
 

@@ -16,7 +16,7 @@ namespace CalmeLio.Common.VideoEdge4.Common
         /// </summary>
         public override int MessageId
         {
-            get { return 0x15a4; }
+            get { return (int)SystemErrorMessageFormats.DriverError; }
         }
 
         /// <summary>
