@@ -13,13 +13,13 @@ namespace CalmeLio.Common.VideoEdge4.Common
         {
             get
             {
-                var t = new List<FormatTagData>
+                var tags = new List<FormatTagData>
                             {
                                 new FormatTagData("PrimaryObjectName"),
                                 new FormatTagData("DeviceStateCode",LogFormatTranslationOptions.EnumToString)
                             };
 
-                return t.ToArray();
+                return tags.ToArray();
             }
         }
     }
