@@ -103,12 +103,12 @@ namespace CalmeLio.Common.VideoEdge4.Objects
             {
                 // A missing or null stored value reads as false, so an unset Monitor means not
                 // monitored.
-                object me = this["Monitor"];
+                object stored = this["Monitor"];
 
-                if (me == null)
+                if (stored == null)
                     return false;
                 else
-                    return (bool)me;
+                    return (bool)stored;
             }
             set { this["Monitor"] = value; }
         }
@@ -254,12 +254,12 @@ namespace CalmeLio.Common.VideoEdge4.Objects
             get
             {
                 // A null stored value reads as false, matching the declared default of false.
-                object me = this["DryContact"];
+                object stored = this["DryContact"];
 
-                if (me == null)
+                if (stored == null)
                     return false;
                 else
-                    return (bool)me;
+                    return (bool)stored;
             }
             set { this["DryContact"] = value; }
         }
@@ -273,12 +273,12 @@ namespace CalmeLio.Common.VideoEdge4.Objects
             get
             {
                 // A null stored value reads as false, matching the declared default of false.
-                object me = this["UserAlarm"];
+                object stored = this["UserAlarm"];
 
-                if (me == null)
+                if (stored == null)
                     return false;
                 else
-                    return (bool)me;
+                    return (bool)stored;
             }
             set { this["UserAlarm"] = value; }
         }
