@@ -1,4 +1,4 @@
-// The other half of the event providers in Temp.Interop.Sdk.cs: the event interface's events, each
+// The other half of the event providers in EventProviders.cs: the event interface's events, each
 // forwarding to the provider's add_/remove_ method, and the cleanup that Dispose runs.
 namespace CalraNia.Sdk
 {
