@@ -170,7 +170,7 @@ namespace CalraNia.Sdk
             ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
             // Stored only after FindConnectionPoint returns. If that call throws,
             // m_ConnectionPoint stays null and the next add tries Init again.
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmpConnectionPoint;
+            m_ConnectionPoint = tmpConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
@@ -722,7 +722,7 @@ namespace CalraNia.Sdk
             // Fixed 16-byte interface ID selecting the clip retrieval outgoing interface.
             System.Guid tmpIID = new System.Guid(new byte[] { 0x59, 0x8C, 0x7D, 0x77, 0x4C, 0x60, 0x9D, 0x40, 0xB4, 0xA6, 0xC3, 0x1A, 0x89, 0xCD, 0xC3, 0xF3 });
             ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmpConnectionPoint;
+            m_ConnectionPoint = tmpConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
@@ -1008,7 +1008,7 @@ namespace CalraNia.Sdk
             // Fixed 16-byte interface ID selecting the session event interface.
             System.Guid tmpIID = new System.Guid(new byte[] { 0x84, 0xE6, 0x6D, 0x51, 0xA, 0x65, 0x58, 0x4D, 0x8C, 0x57, 0x6A, 0xD8, 0x64, 0x7, 0xF0, 0x93 });
             ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmpConnectionPoint;
+            m_ConnectionPoint = tmpConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
