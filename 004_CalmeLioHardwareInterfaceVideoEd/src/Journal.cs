@@ -20,7 +20,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                 MessageDateTime = DateTime.Now
             };
             journaling.AddMessageItem("Node", Environment.MachineName);
-            journaling.SetMessageCode(SystemActivityJournalTags.ActivityCode.ToString(), activityCode.ToString(), 0x15a4);
+            journaling.SetMessageCode(SystemActivityJournalTags.ActivityCode.ToString(), activityCode.ToString(), (int)SystemActivityMessageFormats.DriverActivity);
 
             ServerResult result = journaling.Send();
             if ((result != null) && (result.Exception != null))
@@ -40,7 +40,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                 };
                 journaling.AddMessageItem("ErrorMessage", errorMessage);
                 journaling.AddMessageItem("Node", Environment.MachineName);
-                journaling.SetMessageCode(SystemErrorJournalTags.ActivityCode.ToString(), activityCode.ToString(), 0x15a4);
+                journaling.SetMessageCode(SystemErrorJournalTags.ActivityCode.ToString(), activityCode.ToString(), (int)SystemErrorMessageFormats.DriverError);
 
                 ServerResult result = journaling.Send();
                 if ((result != null) && (result.Exception != null))
