@@ -247,23 +247,23 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
             {
                 IPropertyChangedNotificationEventArgs e = state as IPropertyChangedNotificationEventArgs;
 
-                StringBuilder ss = new StringBuilder();
+                StringBuilder propertyValueText = new StringBuilder();
                 foreach (var item in e.PropertyValue)
                 {
-                    ss.Append(item.ToString() + ", ");
+                    propertyValueText.Append(item.ToString() + ", ");
                 }
 
-                StringBuilder ss1 = new StringBuilder();
+                StringBuilder parameterText = new StringBuilder();
                 {
                     var parameters = e.Parameters as KeyValuePair[];
-                    Dictionary<string, string> lDict = new Dictionary<string, string>();
+                    Dictionary<string, string> parameterValues = new Dictionary<string, string>();
                     foreach (var item in parameters)
                     {
-                        lDict.Add(item.Key, item.Value);
-                        ss1.Append(item.Key + "=" + item.Value + ", ");
+                        parameterValues.Add(item.Key, item.Value);
+                        parameterText.Append(item.Key + "=" + item.Value + ", ");
                     }
 
-                    VideoEdge4ServerComponentTrace.WriteLine("[Begin] _recorder_PropertyChangedNotificationEvent. server:" + _server.IPAddress + " " + e.PropertyName + "=[" + ss.ToString() + "] Parameters: " + ss1.ToString());
+                    VideoEdge4ServerComponentTrace.WriteLine("[Begin] _recorder_PropertyChangedNotificationEvent. server:" + _server.IPAddress + " " + e.PropertyName + "=[" + propertyValueText.ToString() + "] Parameters: " + parameterText.ToString());
 
                     switch (e.PropertyName)
                     {
@@ -273,16 +273,16 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                         case "CameraStatus":
                             lock (_lockerRefreshCameras) // not while a refresh imports the cameras
                             {
-                                string nStr = lDict["camera"];
-                                int intN = int.Parse(nStr);
+                                string cameraText = parameterValues["camera"];
+                                int cameraIndex = int.Parse(cameraText);
 
                                 if (e.PropertyValue.GetValue(0).ToString().ToUpper() == "ADD")
                                 {
-                                    AddSingleCamera(intN);
+                                    AddSingleCamera(cameraIndex);
                                 }
                                 else if (e.PropertyValue.GetValue(0).ToString().ToUpper() == "REMOVE")
                                 {
-                                    DeleteSingleCamera(intN);
+                                    DeleteSingleCamera(cameraIndex);
                                 }
                             }
                             break;
@@ -293,7 +293,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 
                 }
 
-                VideoEdge4ServerComponentTrace.WriteLine("[End] _recorder_PropertyChangedNotificationEvent. server:" + _server.IPAddress + " " + e.PropertyName + "=[" + ss.ToString() + "] Parameters: " + ss1.ToString());
+                VideoEdge4ServerComponentTrace.WriteLine("[End] _recorder_PropertyChangedNotificationEvent. server:" + _server.IPAddress + " " + e.PropertyName + "=[" + propertyValueText.ToString() + "] Parameters: " + parameterText.ToString());
             }
             catch (Exception ex)
             {
@@ -418,7 +418,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                 VideoEdge4ServerComponentTrace.WriteLine(ex, TraceLevel.Error);
             }
         }
-        private void RefreshVideoServerAndCameras_N(object ob)
+        private void RefreshVideoServerAndCameras_N(object state)
         {
             try
             {
@@ -502,8 +502,8 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
                 int i = 2;
                 while (true)
                 {
-                    VideoEdge4VideoCamera camera1 = ClientServerConnection.Instance.FindObject(typeof(VideoEdge4VideoCamera), "Name=? and ServerID=?", new object[] { lCamera.Name, _server.ObjectID }) as VideoEdge4VideoCamera;
-                    if (null == camera1)
+                    VideoEdge4VideoCamera sameNameCamera = ClientServerConnection.Instance.FindObject(typeof(VideoEdge4VideoCamera), "Name=? and ServerID=?", new object[] { lCamera.Name, _server.ObjectID }) as VideoEdge4VideoCamera;
+                    if (null == sameNameCamera)
                     {
                         break;
                     }
