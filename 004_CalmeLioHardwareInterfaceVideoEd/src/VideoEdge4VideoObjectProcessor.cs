@@ -533,7 +533,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
         }
 
         internal void ReceiveRecorderStorageStatusNotification(SoftwareHouse.CrossFire.Common.Core.ObjectKey serverObjectKey,
-            CalraNia.Sdk.Recorders.RecorderClass _recorder,
+            CalraNia.Sdk.Recorders.RecorderClass recorder,
             CalraNia.Sdk.IStorageStatusNotificationEventArgs e)
         {
             VideoEdge4VideoServer video4Server = ClientServerConnection.Instance.FindObject(serverObjectKey, false) as VideoEdge4VideoServer;
@@ -570,7 +570,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
         }
 
         internal void ReceiveRecorderProtectionStatusNotification(SoftwareHouse.CrossFire.Common.Core.ObjectKey serverObjectKey, 
-            CalraNia.Sdk.Recorders.RecorderClass _recorder,
+            CalraNia.Sdk.Recorders.RecorderClass recorder,
             CalraNia.Sdk.IProtectionStatusNotificationEventArgs e)
         {
             VideoEdge4VideoServer video4Server = ClientServerConnection.Instance.FindObject(serverObjectKey, false) as VideoEdge4VideoServer;
