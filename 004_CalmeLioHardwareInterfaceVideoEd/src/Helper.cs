@@ -66,9 +66,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
         /// <returns>Returns server result object</returns>
         internal static ServerResult UpdateObjectToDb(ObjectKey key, Dictionary<string, object> updatePackage)
         {
-            ServerResult result = UpdateObjectToDb(key, updatePackage.Keys.ToArray(), updatePackage.Values.ToArray());
-
-            return result;
+            return UpdateObjectToDb(key, updatePackage.Keys.ToArray(), updatePackage.Values.ToArray());
         }
 
         /// <summary>

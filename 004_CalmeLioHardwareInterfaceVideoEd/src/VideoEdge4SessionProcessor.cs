@@ -330,9 +330,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
 
         private VideoEdge4VideoCamera GetDBCameraByIndex(int index)
         {
-            VideoEdge4VideoCamera camera = ClientServerConnection.Instance.FindObject(typeof(VideoEdge4VideoCamera), "ServerID=? and number=?", new object[]{_server.ObjectID,index}, false) as VideoEdge4VideoCamera;
-
-            return camera;
+            return ClientServerConnection.Instance.FindObject(typeof(VideoEdge4VideoCamera), "ServerID=? and number=?", new object[]{_server.ObjectID,index}, false) as VideoEdge4VideoCamera;
         }
 
         #region Online
