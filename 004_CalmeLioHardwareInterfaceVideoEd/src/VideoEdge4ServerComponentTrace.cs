@@ -28,7 +28,7 @@ namespace CalmeLio.HardwareInterface.VideoEdge4.HardwareInterface
         public static void WriteLine(object value, TraceLevel traceLevel)
         {
             string message = Transform(value);
-            Trace.WriteLineIf((int)traceLevel <= (int)_traceSwitch.Level, message);
+            Trace.WriteLineIf(traceLevel <= _traceSwitch.Level, message);
         }
     }
 }
