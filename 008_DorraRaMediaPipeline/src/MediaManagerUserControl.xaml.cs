@@ -426,11 +426,11 @@ namespace DorraRa.MediaPipeline
 				Key[] numKeys = new[]{Key.NumPad0, Key.NumPad1, Key.NumPad2, Key.NumPad3, Key.NumPad4, Key.NumPad5, Key.NumPad6, Key.NumPad7, Key.NumPad8, Key.NumPad9};
 				// Console.NumberLock reads the current NumLock state, which decides whether keypad
 				// digits count as digits.
-				bool num = Console.NumberLock;
+				bool numLock = Console.NumberLock;
 
 				if ( !normalKeys.Contains( e.Key ) )
 				{
-					if ( !num || (num && !numKeys.Contains( e.Key )) )
+					if ( !numLock || (numLock && !numKeys.Contains( e.Key )) )
 					{
 						e.Handled = true;
 						Keyboard.Focus( (IInputElement)_grid );
@@ -962,16 +962,16 @@ namespace DorraRa.MediaPipeline
 			// The backup is copied and emptied under its lock, and the panes are highlighted after
 			// the lock is released, because HighlightVideoPane adds to _selectedForTrickPlay and
 			// does more work.
-			List<int> tmpList = new List<int>();
+			List<int> savedSelection = new List<int>();
 			lock (_selectedForTrickPlayBackup)
 			{
 				foreach (int item in this._selectedForTrickPlayBackup)
 				{
-					tmpList.Add(item);
+					savedSelection.Add(item);
 				}
 				this._selectedForTrickPlayBackup.Clear();
 			}
-			foreach (int item in tmpList)
+			foreach (int item in savedSelection)
 			{
 				// HighlightVideoPane ignores TrickPlaySelect while _startTrickPlay is false, so no
 				// border is restored while a trick-play group is built.
@@ -1106,7 +1106,7 @@ namespace DorraRa.MediaPipeline
 				this.HideVideo();
 			}
 
-			this.Loaded -= delegate ( object i, RoutedEventArgs eventArgs ) { Keyboard.Focus( (IInputElement)_grid ); };
+			this.Loaded -= delegate ( object loadedSender, RoutedEventArgs eventArgs ) { Keyboard.Focus( (IInputElement)_grid ); };
 			this.MouseDown -= this.OnMouseDown;
 		}
 
@@ -1540,8 +1540,8 @@ namespace DorraRa.MediaPipeline
                             // Takes the first other pane on the same source; its session already
                             // has the camera-info result. Example: panes {3, 5} with paneId 5
                             // copies from pane 3, while {5} alone gives -1 and copies nothing.
-                            List<int> xct = sharedPaneIds.Where(i => i != paneId).ToList();
-                            int sharedPaneId = xct.Count > 0 ? xct.First() : -1;
+                            List<int> otherPaneIds = sharedPaneIds.Where(i => i != paneId).ToList();
+                            int sharedPaneId = otherPaneIds.Count > 0 ? otherPaneIds.First() : -1;
                             if (sharedPaneId != -1)
                             {
                                 MediaSession sharedSession = this.GetMediaSession(sharedPaneId);
@@ -1720,8 +1720,8 @@ namespace DorraRa.MediaPipeline
                     }
                 }
 
-                List<int> xct = sharedPaneIds.Where(i => i != paneId).ToList();
-                int sharedPaneId = xct.Count > 0 ? xct.First() : -1;
+                List<int> otherPaneIds = sharedPaneIds.Where(i => i != paneId).ToList();
+                int sharedPaneId = otherPaneIds.Count > 0 ? otherPaneIds.First() : -1;
                 if (sharedPaneId != -1)
                 {
                     MediaSession sharedSession = this.GetMediaSession(sharedPaneId);
@@ -3137,11 +3137,11 @@ namespace DorraRa.MediaPipeline
                 switch (mediaState)
                 {
                     case MediaSourceState.Disconnected:
-                        SourceState state2;
+                        SourceState currentState;
                         // The pipeline is asked again; the source leaves trick play only when it
                         // is not Disconnected2, Connecting or Cached by then.
-                        if (this.PipelineInstance != null && PipelineInstance.GetSourceState(sourceId, out state2) == PipelineResult.OperationOK &&
-                           (state2 != SourceState.Disconnected2 && state2 != SourceState.Connecting && state2 != SourceState.Cached))
+                        if (this.PipelineInstance != null && PipelineInstance.GetSourceState(sourceId, out currentState) == PipelineResult.OperationOK &&
+                           (currentState != SourceState.Disconnected2 && currentState != SourceState.Connecting && currentState != SourceState.Cached))
                         {
                             this.BeginInvokeAsNessessary(() => this.RemoveSourceFromTrickPlay(sourceId));
                         }
@@ -3318,36 +3318,36 @@ namespace DorraRa.MediaPipeline
 			{
 				// A URL that is not a valid URI throws UriFormatException, which is caught below
 				// and gives -1.
-				Uri tempUri = new Uri(mediaUri);
-				if (string.IsNullOrEmpty(tempUri.Query))
+				Uri uri = new Uri(mediaUri);
+				if (string.IsNullOrEmpty(uri.Query))
 				{
 					return adminPort;
 				}
 
-				string[] sArray = tempUri.Query.Split('?', '=', '&');
-				if (sArray != null)
+				string[] queryParts = uri.Query.Split('?', '=', '&');
+				if (queryParts != null)
 				{
-					int length = sArray.GetLength(0);
-					// The loop stops one short of the end so sArray[i + 1] is always in range; the
+					int length = queryParts.GetLength(0);
+					// The loop stops one short of the end so queryParts[i + 1] is always in range; the
 					// key match is case-sensitive.
 					for(int i = 0; i < length - 1; i++)
 					{
-						if(!string.IsNullOrEmpty( sArray[i]))
+						if(!string.IsNullOrEmpty( queryParts[i]))
 						{
-							if ((sArray[i] == "commport") && !string.IsNullOrEmpty(sArray[i + 1]))
+							if ((queryParts[i] == "commport") && !string.IsNullOrEmpty(queryParts[i + 1]))
 							{
-								int temp = 0;
-								if (int.TryParse(sArray[i + 1], out temp) && temp > 0)
+								int port = 0;
+								if (int.TryParse(queryParts[i + 1], out port) && port > 0)
 								{
-									adminPort = temp;
+									adminPort = port;
 									break;
 								}
 							}
 						}
 					}
 				}
-				tempUri = null;
-				sArray = null;
+				uri = null;
+				queryParts = null;
 			}
 			catch (UriFormatException)
 			{
@@ -4316,12 +4316,12 @@ namespace DorraRa.MediaPipeline
                         {
 							this.DisplayVirtualCameraControl(paneId);
                             this.UpdatePtzSession(paneId, CCStatus.Active, 0);
-                            MediaPipelineEventArgs tempE = new MediaPipelineEventArgs();
-                            tempE.PaneId = mediaSession.PaneId;
-                            tempE.Result = true;
-                            tempE.StatusCode = -2007;
-                            this.OnCameraControlSession(tempE);
-                            tempE = null;
+                            MediaPipelineEventArgs eventArgs = new MediaPipelineEventArgs();
+                            eventArgs.PaneId = mediaSession.PaneId;
+                            eventArgs.Result = true;
+                            eventArgs.StatusCode = -2007;
+                            this.OnCameraControlSession(eventArgs);
+                            eventArgs = null;
                         }
                         };
                             
@@ -4616,14 +4616,14 @@ namespace DorraRa.MediaPipeline
 			// CCOperationError.
 			if (MediaPipelineTrace.MediaPipelineTraceSwitch.TraceInfo)
 			{
-				String tmpStr = String.Format(CultureInfo.InvariantCulture, "Media Control: ProcessCameraActionForDomeCamera : {0} {1} {2} {3} {4} {5}",
+				String message = String.Format(CultureInfo.InvariantCulture, "Media Control: ProcessCameraActionForDomeCamera : {0} {1} {2} {3} {4} {5}",
 									e.PaneId,
 									e.SourceId,
 									e.Action,
 									e.Start,
 									e.Speed,
 									e.OptionalSpeed);
-				MediaPipelineTrace.WriteLineInfo(tmpStr);
+				MediaPipelineTrace.WriteLineInfo(message);
 			}
 
 			int paneId = e.PaneId;
@@ -5775,14 +5775,14 @@ namespace DorraRa.MediaPipeline
 
 			if (this.PipelineInstance != null)
 			{
-				PipelineResult tmp = this.PipelineInstance.PlayFrom(string.Empty);
-				if (tmp != PipelineResult.OperationOK)
+				PipelineResult result = this.PipelineInstance.PlayFrom(string.Empty);
+				if (result != PipelineResult.OperationOK)
 				{
 					MediaPipelineEventArgs eventArgs = new MediaPipelineEventArgs();
 					eventArgs.ErrorCode = string.Empty;
 					eventArgs.PaneId = -1;
 					eventArgs.Result = false;
-					eventArgs.StatusCode = (int)tmp;
+					eventArgs.StatusCode = (int)result;
 					// The reset comes before the error event, so subscribers see the control
 					// already out of trick play.
 					this.ResetTrickPlaySession(true);
@@ -5826,15 +5826,15 @@ namespace DorraRa.MediaPipeline
 			if (this.PipelineInstance != null)
 			{
 				string location = this._trickPlay.GetLocationString(time);
-				PipelineResult tmp = this.PipelineInstance.PlayFrom(location, forensicMode);
+				PipelineResult result = this.PipelineInstance.PlayFrom(location, forensicMode);
 
-				if (tmp != PipelineResult.OperationOK)
+				if (result != PipelineResult.OperationOK)
 				{
 					MediaPipelineEventArgs eventArgs = new MediaPipelineEventArgs();
 					eventArgs.ErrorCode = string.Empty;
 					eventArgs.PaneId = -1;
 					eventArgs.Result = false;
-					eventArgs.StatusCode = (int)tmp;
+					eventArgs.StatusCode = (int)result;
 					this.ResetTrickPlaySession(true);
 					this.OnMediaPipelineError(eventArgs);
 					eventArgs = null;

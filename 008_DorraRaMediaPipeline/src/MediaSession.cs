@@ -710,7 +710,7 @@ namespace DorraRa.MediaPipeline
             // The work is built as one action so it can be queued to the brush's dispatcher when
             // called from another thread. Nothing happens if no rectangle is attached when the
             // action runs.
-            Action a = new Action(() =>
+            Action startBlinking = new Action(() =>
             {
                 if (_innerRectangle != null)
                 {                    
@@ -741,11 +741,11 @@ namespace DorraRa.MediaPipeline
 
             if (Dispatcher.CurrentDispatcher != _animatedBrush.Dispatcher)
             {
-                _animatedBrush.Dispatcher.BeginInvoke(a);
+                _animatedBrush.Dispatcher.BeginInvoke(startBlinking);
             }
             else
             {
-                a();
+                startBlinking();
             }
         }
         
