@@ -2210,23 +2210,23 @@ namespace DorraRa.MediaPipeline
             this._media.GetMediaClipInfo(clip, out info);
             if (info.Length == 0)
                 return retVal;
-            string[] info1 = info.Split('|');
-            string[] info2 = info1[0].Split(',');
+            string[] sections = info.Split('|');
+            string[] clipFields = sections[0].Split(',');
             //Convert epochs (seconds since 1970/1/1) to system DateTime ticks (x100s of ns since 1/1/0001)
-            Int64 epochStartTime = (Convert.ToInt64(info2[0], CultureInfo.InvariantCulture) + 62135596800) * 10000000;
+            Int64 epochStartTime = (Convert.ToInt64(clipFields[0], CultureInfo.InvariantCulture) + 62135596800) * 10000000;
             // Example: epoch 0 becomes 62135596800 × 10,000,000 = 621355968000000000 ticks, which
             // is 1970-01-01 00:00, and epoch 86400 gives one day later.
-            Int64 epochEndTime = (Convert.ToInt64(info2[1], CultureInfo.InvariantCulture) + 62135596800) * 10000000;
+            Int64 epochEndTime = (Convert.ToInt64(clipFields[1], CultureInfo.InvariantCulture) + 62135596800) * 10000000;
             //Time zone offset in seconds (SBM5 pipeline api retunrs seconds west as stored by SBM4)
             //System wants timeSpan as 100s of ns with east positive;
-            Int64 startTimeOffset = Convert.ToInt64(info2[2], CultureInfo.InvariantCulture) * -10000000;
+            Int64 startTimeOffset = Convert.ToInt64(clipFields[2], CultureInfo.InvariantCulture) * -10000000;
             // Example: 18000 seconds west becomes −180,000,000,000 ticks, an offset of −5 hours;
             // DateTimeOffset throws ArgumentException for offsets that are not whole minutes or
             // lie beyond ±14 hours.
-            Int64 endTimeOffset = Convert.ToInt64(info2[3], CultureInfo.InvariantCulture) * -10000000;
+            Int64 endTimeOffset = Convert.ToInt64(clipFields[3], CultureInfo.InvariantCulture) * -10000000;
 
-            retVal.StartTimeZone = info2[4];
-            retVal.EndTimeZone = info2[5];
+            retVal.StartTimeZone = clipFields[4];
+            retVal.EndTimeZone = clipFields[5];
 
             // The DateTime built from ticks has an unspecified kind, so DateTimeOffset accepts any
             // offset for it.
@@ -2238,16 +2238,16 @@ namespace DorraRa.MediaPipeline
             // Empty items, such as the one after a trailing ';', are skipped. Example: "3, Lobby
             // ,1" gives stream 3 named "Lobby" with audio, because only a flag of exactly 1 means
             // audio.
-            string[] info3 = info1[1].Split(';');
-            foreach (string item in info3)
+            string[] streamEntries = sections[1].Split(';');
+            foreach (string item in streamEntries)
             {
                 if (item.Length != 0)
                 {
-                    string[] info4 = item.Split(',');
+                    string[] streamFields = item.Split(',');
                     VideoInfoStruct videoInfoItem = new VideoInfoStruct();
-                    videoInfoItem.StreamId = Convert.ToUInt32(info4[0], CultureInfo.CurrentCulture);
-                    videoInfoItem.Name = info4[1].Trim();
-                    videoInfoItem.HasAudio = (Convert.ToUInt32(info4[2], CultureInfo.CurrentCulture) == 1);
+                    videoInfoItem.StreamId = Convert.ToUInt32(streamFields[0], CultureInfo.CurrentCulture);
+                    videoInfoItem.Name = streamFields[1].Trim();
+                    videoInfoItem.HasAudio = (Convert.ToUInt32(streamFields[2], CultureInfo.CurrentCulture) == 1);
                     retVal.VideoStreams.Add(videoInfoItem);
                 }
             }
