@@ -3436,15 +3436,15 @@ namespace DorraRa.MediaPipeline
 										// in brackets when the source gives one.
 										if (this._isUtcOverlay)
 										{
-											fromatDateTime = string.Format((IFormatProvider)CultureInfo.CurrentCulture, "{0} {1}", new Object[] { srcID.DateTimeUTC.ToShortDateString(), srcID.DateTimeUTC.ToLongTimeString() });
+											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { srcID.DateTimeUTC.ToShortDateString(), srcID.DateTimeUTC.ToLongTimeString() });
 										}
 										else if ( string.IsNullOrEmpty(srcID.zone))
 										{
-											fromatDateTime = string.Format((IFormatProvider)CultureInfo.CurrentCulture, "{0} {1}", new Object[] { srcID.DateTimeLocal.ToShortDateString(), srcID.DateTimeLocal.ToLongTimeString() });
+											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { srcID.DateTimeLocal.ToShortDateString(), srcID.DateTimeLocal.ToLongTimeString() });
 										}
 										else
 										{
-											fromatDateTime = string.Format((IFormatProvider)CultureInfo.CurrentCulture, "{0} {1} ({2})", new Object[] { srcID.DateTimeLocal.ToShortDateString(), srcID.DateTimeLocal.ToLongTimeString(), srcID.zone });
+											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1} ({2})", new Object[] { srcID.DateTimeLocal.ToShortDateString(), srcID.DateTimeLocal.ToLongTimeString(), srcID.zone });
 										}
 
                                         // Example: 7.5 images per second becomes "[07.5]" and 12
