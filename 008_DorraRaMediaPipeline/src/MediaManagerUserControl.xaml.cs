@@ -127,7 +127,7 @@ namespace DorraRa.MediaPipeline
 		/// <summary>
 		/// Reused for every date/time callback to read the SourceList XML sent by the pipeline.
 		/// </summary>
-		private XmlSerializer _ser;
+		private XmlSerializer _sourceListSerializer;
 		/// <summary>
 		/// Kept so CleanupTrickPlayControl can detach the same delegate that SetSliderHandler
 		/// attached.
@@ -372,7 +372,7 @@ namespace DorraRa.MediaPipeline
 
 			// Built once for the SourceList type and reused by ProcessDateTimeEvent for every
 			// timestamp callback.
-			this._ser = new XmlSerializer(typeof(SourceList));
+			this._sourceListSerializer = new XmlSerializer(typeof(SourceList));
 			this._veInstance = new VideoEdgeDeviceManager();
 			// The pipeline manager belongs to the media control; when the media control is
 			// missing, every pipeline-dependent call below is skipped.
@@ -1385,9 +1385,8 @@ namespace DorraRa.MediaPipeline
 		/// <returns>Returns zero (0) if the XML was misformatted. Otherwise return one (1).</returns>
 		public int SetVideoLayout(string xmlData)
 		{
-			// Returns 1 only when the layout was accepted and an overlay exists; the name
-			// totalSessions does not hold a count.
-			int totalSessions = 0;
+			// Returns 1 only when the layout was accepted and an overlay exists.
+			int result = 0;
 			if (this._media != null)
 			{
 				MediaResultCode retVal = this._media.SetPaneLayout(xmlData);
@@ -1400,11 +1399,11 @@ namespace DorraRa.MediaPipeline
 						this._media.OverlayInstance.ToggleGridOverlay(this._isGridOverlay);
 						this._media.OverlayInstance.ToggleNameOverlay(this._isNameOverlay);
 						this._media.OverlayInstance.ToggleDomeOverlay(this._isDomeOverlay);
-						totalSessions = 1;
+						result = 1;
 					}
 				}
 			}
-			return totalSessions;
+			return result;
 		}
 		#endregion
 
@@ -1462,9 +1461,9 @@ namespace DorraRa.MediaPipeline
             // BeginSession creates the session and its overlay widgets with source id -1 and
             // returns the session id, or -1 if its lock timed out; the render below then fills in
             // the real source id.
-            int totalSessions = -1;
+            int sessionId = -1;
             //This is setting a new MediaSession.
-			totalSessions = BeginSession(paneId, media, -1, domeCamera, audioEnable, audioUrl, timeZoneLocation);
+			sessionId = BeginSession(paneId, media, -1, domeCamera, audioEnable, audioUrl, timeZoneLocation);
 			// Rendering and the session updates run under _sessionLock, so pipeline callbacks that
 			// look up sessions see either the old state or the complete new one.
 			lock (this._sessionLock)
@@ -1559,10 +1558,10 @@ namespace DorraRa.MediaPipeline
                     // A failed render removes the new session and its pane visuals through
                     // ClearMediaPane, and -1 reports the failure.
                     this.ClearMediaPane(paneId);
-                    totalSessions = -1;
+                    sessionId = -1;
                 }
             }
-            return totalSessions;
+            return sessionId;
         }
 
         /// <summary>
@@ -3373,7 +3372,7 @@ namespace DorraRa.MediaPipeline
 			// exception is swallowed.
 			try
 			{
-				if(this._ser == null || !this._isNameOverlay  )
+				if(this._sourceListSerializer == null || !this._isNameOverlay  )
 				{
 					return;
 				}
@@ -3390,7 +3389,7 @@ namespace DorraRa.MediaPipeline
 					// entities.
 					settings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
 					settings.XmlResolver = null;
-					sources = (SourceList)this._ser.Deserialize(System.Xml.XmlReader.Create(reader, settings));
+					sources = (SourceList)this._sourceListSerializer.Deserialize(System.Xml.XmlReader.Create(reader, settings));
 				}
 				catch(Exception e)
 				{
@@ -3411,11 +3410,11 @@ namespace DorraRa.MediaPipeline
 					// Cleared by the first source that drives the bar, so later sources in the
 					// same callback leave the bar's time alone.
 					bool selected = true;
-					foreach (Source srcID in sources.Source)
+					foreach (Source source in sources.Source)
 					{
 						// A source whose local or UTC time is missing is skipped.
-						if (srcID.DateTimeLocal == DateTime.MinValue
-							 || srcID.DateTimeUTC == DateTime.MinValue)
+						if (source.DateTimeLocal == DateTime.MinValue
+							 || source.DateTimeUTC == DateTime.MinValue)
 						{
 							continue;
 						}
@@ -3425,7 +3424,7 @@ namespace DorraRa.MediaPipeline
 						{
 							string fromatDateTime = string.Empty;
 							int[] paneIds;
-							if (this.GetPaneIdsFromSourceId(srcID.SourceId, out paneIds))
+							if (this.GetPaneIdsFromSourceId(source.SourceId, out paneIds))
 							{
 								foreach (int paneId in paneIds)
 								{
@@ -3436,20 +3435,20 @@ namespace DorraRa.MediaPipeline
 										// in brackets when the source gives one.
 										if (this._isUtcOverlay)
 										{
-											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { srcID.DateTimeUTC.ToShortDateString(), srcID.DateTimeUTC.ToLongTimeString() });
+											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { source.DateTimeUTC.ToShortDateString(), source.DateTimeUTC.ToLongTimeString() });
 										}
-										else if ( string.IsNullOrEmpty(srcID.zone))
+										else if ( string.IsNullOrEmpty(source.zone))
 										{
-											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { srcID.DateTimeLocal.ToShortDateString(), srcID.DateTimeLocal.ToLongTimeString() });
+											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { source.DateTimeLocal.ToShortDateString(), source.DateTimeLocal.ToLongTimeString() });
 										}
 										else
 										{
-											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1} ({2})", new Object[] { srcID.DateTimeLocal.ToShortDateString(), srcID.DateTimeLocal.ToLongTimeString(), srcID.zone });
+											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1} ({2})", new Object[] { source.DateTimeLocal.ToShortDateString(), source.DateTimeLocal.ToLongTimeString(), source.zone });
 										}
 
                                         // Example: 7.5 images per second becomes "[07.5]" and 12
                                         // becomes "[12.0]", in invariant culture.
-                                        mediaSession.UpdateDateTime(fromatDateTime, String.Format(CultureInfo.InvariantCulture, "[{0:00.0}]", srcID.IPS));
+                                        mediaSession.UpdateDateTime(fromatDateTime, String.Format(CultureInfo.InvariantCulture, "[{0:00.0}]", source.IPS));
 										// The time zone of the last matching pane is handed to the
 										// bar.
 										timeZone = mediaSession.TimeZoneLocation;
@@ -3461,8 +3460,8 @@ namespace DorraRa.MediaPipeline
 										selected = false;
 										if (this._trickPlay != null)
 										{
-											this._trickPlay.CurrentDateTime = srcID.DateTimeUTC;
-											this._trickPlay.CurrentLocalDateTime = srcID.DateTimeLocal;
+											this._trickPlay.CurrentDateTime = source.DateTimeUTC;
+											this._trickPlay.CurrentLocalDateTime = source.DateTimeLocal;
 											this._trickPlay.TimeZone = timeZone;
 										}
 									}
@@ -3475,13 +3474,13 @@ namespace DorraRa.MediaPipeline
 						{
 							// Used when nothing is selected and nothing is in trick play, or when
 							// the source itself is in the group.
-							if ((this._inTrickPlay.Count == 0 && this._selectedForTrickPlay.Count == 0) || (this._inTrickPlay.Contains(srcID.SourceId)))
+							if ((this._inTrickPlay.Count == 0 && this._selectedForTrickPlay.Count == 0) || (this._inTrickPlay.Contains(source.SourceId)))
 							{
 								selected = false;
 								if (this._trickPlay != null)
 								{
-									this._trickPlay.CurrentDateTime = srcID.DateTimeUTC;
-									this._trickPlay.CurrentLocalDateTime = srcID.DateTimeLocal;
+									this._trickPlay.CurrentDateTime = source.DateTimeUTC;
+									this._trickPlay.CurrentLocalDateTime = source.DateTimeLocal;
 									this._trickPlay.TimeZone = timeZone;
 								}
 							}
@@ -3835,7 +3834,7 @@ namespace DorraRa.MediaPipeline
 				return;
 			}
 
-			bool setBlack = false;
+			bool deselect = false;
 			MediaSession session = this.GetMediaSession(paneId);
 			if ((session != null) && (null != session.InnerRect))
 			{
@@ -3846,8 +3845,8 @@ namespace DorraRa.MediaPipeline
 					if(!this._inTrickPlay.Contains(session.SourceId))
 					{
 						eventType = HighLightAction.TrickPlayClear;
-						// setBlack makes the clear case also take the session out of trick play.
-						setBlack = true;
+						// deselect makes the clear case also take the session out of trick play.
+						deselect = true;
 					}
 					else
 					{
@@ -3942,7 +3941,7 @@ namespace DorraRa.MediaPipeline
 					case HighLightAction.TrickPlayClear:
 						session.TrickPlayState = MediaTrickState.None;
 						update = true;
-						if (setBlack)
+						if (deselect)
 						{
 							this.RemoveSessionFromTrickPlay(session);
 						}
@@ -4329,12 +4328,12 @@ namespace DorraRa.MediaPipeline
 					}
 					else
 					{
-						MediaPipelineEventArgs err = new MediaPipelineEventArgs();
-						err.PaneId = mediaSession.PaneId;
-						err.Result = true;
-						err.StatusCode = -2007;
-						this.OnCameraControlSession(err);
-						err = null;
+						MediaPipelineEventArgs eventArgs = new MediaPipelineEventArgs();
+						eventArgs.PaneId = mediaSession.PaneId;
+						eventArgs.Result = true;
+						eventArgs.StatusCode = -2007;
+						this.OnCameraControlSession(eventArgs);
+						eventArgs = null;
 
 						// The widget is shown again unless the caller asked for it to stay hidden.
 						if ((mediaSession.CamCtrl != null) && !mediaSession.HideCameraControl)
