@@ -3422,7 +3422,7 @@ namespace DorraRa.MediaPipeline
 						string timeZone = string.Empty;
 						lock (this._sessionLock)
 						{
-							string fromatDateTime = string.Empty;
+							string formattedDateTime = string.Empty;
 							int[] paneIds;
 							if (this.GetPaneIdsFromSourceId(source.SourceId, out paneIds))
 							{
@@ -3435,20 +3435,20 @@ namespace DorraRa.MediaPipeline
 										// in brackets when the source gives one.
 										if (this._isUtcOverlay)
 										{
-											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { source.DateTimeUTC.ToShortDateString(), source.DateTimeUTC.ToLongTimeString() });
+											formattedDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { source.DateTimeUTC.ToShortDateString(), source.DateTimeUTC.ToLongTimeString() });
 										}
 										else if ( string.IsNullOrEmpty(source.zone))
 										{
-											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { source.DateTimeLocal.ToShortDateString(), source.DateTimeLocal.ToLongTimeString() });
+											formattedDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { source.DateTimeLocal.ToShortDateString(), source.DateTimeLocal.ToLongTimeString() });
 										}
 										else
 										{
-											fromatDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1} ({2})", new Object[] { source.DateTimeLocal.ToShortDateString(), source.DateTimeLocal.ToLongTimeString(), source.zone });
+											formattedDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1} ({2})", new Object[] { source.DateTimeLocal.ToShortDateString(), source.DateTimeLocal.ToLongTimeString(), source.zone });
 										}
 
                                         // Example: 7.5 images per second becomes "[07.5]" and 12
                                         // becomes "[12.0]", in invariant culture.
-                                        mediaSession.UpdateDateTime(fromatDateTime, String.Format(CultureInfo.InvariantCulture, "[{0:00.0}]", source.IPS));
+                                        mediaSession.UpdateDateTime(formattedDateTime, String.Format(CultureInfo.InvariantCulture, "[{0:00.0}]", source.IPS));
 										// The time zone of the last matching pane is handed to the
 										// bar.
 										timeZone = mediaSession.TimeZoneLocation;
