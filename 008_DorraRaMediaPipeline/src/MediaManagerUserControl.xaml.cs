@@ -600,24 +600,14 @@ namespace DorraRa.MediaPipeline
 			// half-set state.
 			private set
 			{
-				object audioLock;
-				// Monitor.Enter with try/finally and Monitor.Exit behaves the same as a lock
-				// statement on _audioStatusLock.
-				Monitor.Enter( audioLock = this._audioStatusLock );
-				try
+				lock ( this._audioStatusLock )
 				{
                     this._audioConnectionState = value;
-				}
-				finally
-				{
-					Monitor.Exit( audioLock );
 				}
 			}
             get
             {
-				object audioLock;
-				Monitor.Enter( audioLock = this._audioStatusLock );
-				try
+				lock ( this._audioStatusLock )
 				{
 					// A state stored from a hardware notification wins. Otherwise a state is built
 					// from the pipeline's nullable availability flag, with the second flag false.
@@ -629,10 +619,6 @@ namespace DorraRa.MediaPipeline
 						if ( this.PipelineInstance.IsAudioAvailable != null )
 							return new AudioConnectionState( (bool)this.PipelineInstance.IsAudioAvailable, false );
 					}
-				}
-				finally
-				{
-					Monitor.Exit( audioLock );
 				}
                 return null;
             }

@@ -986,7 +986,6 @@ namespace DorraRa.MediaPipeline
         /// </summary>
         private static void ClearValue(UIElement element, DependencyProperty dp)
         {
-            Action clear = null;
             if (element != null)
             {
                 if (Dispatcher.CurrentDispatcher == element.Dispatcher)
@@ -995,7 +994,7 @@ namespace DorraRa.MediaPipeline
                     return;
                 }
                 
-                element.Dispatcher.Invoke(clear ??= () => element.ClearValue(dp));
+                element.Dispatcher.Invoke(() => element.ClearValue(dp));
             }
         }
     }
