@@ -127,7 +127,7 @@ namespace DorraRa.MediaPipeline
 		/// <summary>
 		/// Reused for every date/time callback to read the SourceList XML sent by the pipeline.
 		/// </summary>
-		private XmlSerializer _ser;
+		private XmlSerializer _sourceListSerializer;
 		/// <summary>
 		/// Kept so CleanupTrickPlayControl can detach the same delegate that SetSliderHandler
 		/// attached.
@@ -372,7 +372,7 @@ namespace DorraRa.MediaPipeline
 
 			// Built once for the SourceList type and reused by ProcessDateTimeEvent for every
 			// timestamp callback.
-			this._ser = new XmlSerializer(typeof(SourceList));
+			this._sourceListSerializer = new XmlSerializer(typeof(SourceList));
 			this._veInstance = new VideoEdgeDeviceManager();
 			// The pipeline manager belongs to the media control; when the media control is
 			// missing, every pipeline-dependent call below is skipped.
@@ -426,11 +426,11 @@ namespace DorraRa.MediaPipeline
 				Key[] numKeys = new[]{Key.NumPad0, Key.NumPad1, Key.NumPad2, Key.NumPad3, Key.NumPad4, Key.NumPad5, Key.NumPad6, Key.NumPad7, Key.NumPad8, Key.NumPad9};
 				// Console.NumberLock reads the current NumLock state, which decides whether keypad
 				// digits count as digits.
-				bool num = Console.NumberLock;
+				bool numLock = Console.NumberLock;
 
 				if ( !normalKeys.Contains( e.Key ) )
 				{
-					if ( !num || (num && !numKeys.Contains( e.Key )) )
+					if ( !numLock || (numLock && !numKeys.Contains( e.Key )) )
 					{
 						e.Handled = true;
 						Keyboard.Focus( (IInputElement)_grid );
@@ -600,24 +600,14 @@ namespace DorraRa.MediaPipeline
 			// half-set state.
 			private set
 			{
-				object audioLock;
-				// Monitor.Enter with try/finally and Monitor.Exit behaves the same as a lock
-				// statement on _audioStatusLock.
-				Monitor.Enter( audioLock = this._audioStatusLock );
-				try
+				lock ( this._audioStatusLock )
 				{
                     this._audioConnectionState = value;
-				}
-				finally
-				{
-					Monitor.Exit( audioLock );
 				}
 			}
             get
             {
-				object audioLock;
-				Monitor.Enter( audioLock = this._audioStatusLock );
-				try
+				lock ( this._audioStatusLock )
 				{
 					// A state stored from a hardware notification wins. Otherwise a state is built
 					// from the pipeline's nullable availability flag, with the second flag false.
@@ -629,10 +619,6 @@ namespace DorraRa.MediaPipeline
 						if ( this.PipelineInstance.IsAudioAvailable != null )
 							return new AudioConnectionState( (bool)this.PipelineInstance.IsAudioAvailable, false );
 					}
-				}
-				finally
-				{
-					Monitor.Exit( audioLock );
 				}
                 return null;
             }
@@ -962,16 +948,16 @@ namespace DorraRa.MediaPipeline
 			// The backup is copied and emptied under its lock, and the panes are highlighted after
 			// the lock is released, because HighlightVideoPane adds to _selectedForTrickPlay and
 			// does more work.
-			List<int> tmpList = new List<int>();
+			List<int> savedSelection = new List<int>();
 			lock (_selectedForTrickPlayBackup)
 			{
 				foreach (int item in this._selectedForTrickPlayBackup)
 				{
-					tmpList.Add(item);
+					savedSelection.Add(item);
 				}
 				this._selectedForTrickPlayBackup.Clear();
 			}
-			foreach (int item in tmpList)
+			foreach (int item in savedSelection)
 			{
 				// HighlightVideoPane ignores TrickPlaySelect while _startTrickPlay is false, so no
 				// border is restored while a trick-play group is built.
@@ -1106,7 +1092,7 @@ namespace DorraRa.MediaPipeline
 				this.HideVideo();
 			}
 
-			this.Loaded -= delegate ( object i, RoutedEventArgs eventArgs ) { Keyboard.Focus( (IInputElement)_grid ); };
+			this.Loaded -= delegate ( object loadedSender, RoutedEventArgs eventArgs ) { Keyboard.Focus( (IInputElement)_grid ); };
 			this.MouseDown -= this.OnMouseDown;
 		}
 
@@ -1385,9 +1371,8 @@ namespace DorraRa.MediaPipeline
 		/// <returns>Returns zero (0) if the XML was misformatted. Otherwise return one (1).</returns>
 		public int SetVideoLayout(string xmlData)
 		{
-			// Returns 1 only when the layout was accepted and an overlay exists; the name
-			// totalSessions does not hold a count.
-			int totalSessions = 0;
+			// Returns 1 only when the layout was accepted and an overlay exists.
+			int result = 0;
 			if (this._media != null)
 			{
 				MediaResultCode retVal = this._media.SetPaneLayout(xmlData);
@@ -1400,11 +1385,11 @@ namespace DorraRa.MediaPipeline
 						this._media.OverlayInstance.ToggleGridOverlay(this._isGridOverlay);
 						this._media.OverlayInstance.ToggleNameOverlay(this._isNameOverlay);
 						this._media.OverlayInstance.ToggleDomeOverlay(this._isDomeOverlay);
-						totalSessions = 1;
+						result = 1;
 					}
 				}
 			}
-			return totalSessions;
+			return result;
 		}
 		#endregion
 
@@ -1462,9 +1447,9 @@ namespace DorraRa.MediaPipeline
             // BeginSession creates the session and its overlay widgets with source id -1 and
             // returns the session id, or -1 if its lock timed out; the render below then fills in
             // the real source id.
-            int totalSessions = -1;
+            int sessionId = -1;
             //This is setting a new MediaSession.
-			totalSessions = BeginSession(paneId, media, -1, domeCamera, audioEnable, audioUrl, timeZoneLocation);
+			sessionId = BeginSession(paneId, media, -1, domeCamera, audioEnable, audioUrl, timeZoneLocation);
 			// Rendering and the session updates run under _sessionLock, so pipeline callbacks that
 			// look up sessions see either the old state or the complete new one.
 			lock (this._sessionLock)
@@ -1540,8 +1525,8 @@ namespace DorraRa.MediaPipeline
                             // Takes the first other pane on the same source; its session already
                             // has the camera-info result. Example: panes {3, 5} with paneId 5
                             // copies from pane 3, while {5} alone gives -1 and copies nothing.
-                            List<int> xct = sharedPaneIds.Where(i => i != paneId).ToList();
-                            int sharedPaneId = xct.Count > 0 ? xct.First() : -1;
+                            List<int> otherPaneIds = sharedPaneIds.Where(i => i != paneId).ToList();
+                            int sharedPaneId = otherPaneIds.Count > 0 ? otherPaneIds.First() : -1;
                             if (sharedPaneId != -1)
                             {
                                 MediaSession sharedSession = this.GetMediaSession(sharedPaneId);
@@ -1559,10 +1544,10 @@ namespace DorraRa.MediaPipeline
                     // A failed render removes the new session and its pane visuals through
                     // ClearMediaPane, and -1 reports the failure.
                     this.ClearMediaPane(paneId);
-                    totalSessions = -1;
+                    sessionId = -1;
                 }
             }
-            return totalSessions;
+            return sessionId;
         }
 
         /// <summary>
@@ -1720,8 +1705,8 @@ namespace DorraRa.MediaPipeline
                     }
                 }
 
-                List<int> xct = sharedPaneIds.Where(i => i != paneId).ToList();
-                int sharedPaneId = xct.Count > 0 ? xct.First() : -1;
+                List<int> otherPaneIds = sharedPaneIds.Where(i => i != paneId).ToList();
+                int sharedPaneId = otherPaneIds.Count > 0 ? otherPaneIds.First() : -1;
                 if (sharedPaneId != -1)
                 {
                     MediaSession sharedSession = this.GetMediaSession(sharedPaneId);
@@ -2210,23 +2195,23 @@ namespace DorraRa.MediaPipeline
             this._media.GetMediaClipInfo(clip, out info);
             if (info.Length == 0)
                 return retVal;
-            string[] info1 = info.Split('|');
-            string[] info2 = info1[0].Split(',');
+            string[] sections = info.Split('|');
+            string[] clipFields = sections[0].Split(',');
             //Convert epochs (seconds since 1970/1/1) to system DateTime ticks (x100s of ns since 1/1/0001)
-            Int64 epochStartTime = (Convert.ToInt64(info2[0], CultureInfo.InvariantCulture) + 62135596800) * 10000000;
+            Int64 epochStartTime = (Convert.ToInt64(clipFields[0], CultureInfo.InvariantCulture) + 62135596800) * 10000000;
             // Example: epoch 0 becomes 62135596800 × 10,000,000 = 621355968000000000 ticks, which
             // is 1970-01-01 00:00, and epoch 86400 gives one day later.
-            Int64 epochEndTime = (Convert.ToInt64(info2[1], CultureInfo.InvariantCulture) + 62135596800) * 10000000;
+            Int64 epochEndTime = (Convert.ToInt64(clipFields[1], CultureInfo.InvariantCulture) + 62135596800) * 10000000;
             //Time zone offset in seconds (SBM5 pipeline api retunrs seconds west as stored by SBM4)
             //System wants timeSpan as 100s of ns with east positive;
-            Int64 startTimeOffset = Convert.ToInt64(info2[2], CultureInfo.InvariantCulture) * -10000000;
+            Int64 startTimeOffset = Convert.ToInt64(clipFields[2], CultureInfo.InvariantCulture) * -10000000;
             // Example: 18000 seconds west becomes −180,000,000,000 ticks, an offset of −5 hours;
             // DateTimeOffset throws ArgumentException for offsets that are not whole minutes or
             // lie beyond ±14 hours.
-            Int64 endTimeOffset = Convert.ToInt64(info2[3], CultureInfo.InvariantCulture) * -10000000;
+            Int64 endTimeOffset = Convert.ToInt64(clipFields[3], CultureInfo.InvariantCulture) * -10000000;
 
-            retVal.StartTimeZone = info2[4];
-            retVal.EndTimeZone = info2[5];
+            retVal.StartTimeZone = clipFields[4];
+            retVal.EndTimeZone = clipFields[5];
 
             // The DateTime built from ticks has an unspecified kind, so DateTimeOffset accepts any
             // offset for it.
@@ -2238,16 +2223,16 @@ namespace DorraRa.MediaPipeline
             // Empty items, such as the one after a trailing ';', are skipped. Example: "3, Lobby
             // ,1" gives stream 3 named "Lobby" with audio, because only a flag of exactly 1 means
             // audio.
-            string[] info3 = info1[1].Split(';');
-            foreach (string item in info3)
+            string[] streamEntries = sections[1].Split(';');
+            foreach (string item in streamEntries)
             {
                 if (item.Length != 0)
                 {
-                    string[] info4 = item.Split(',');
+                    string[] streamFields = item.Split(',');
                     VideoInfoStruct videoInfoItem = new VideoInfoStruct();
-                    videoInfoItem.StreamId = Convert.ToUInt32(info4[0], CultureInfo.CurrentCulture);
-                    videoInfoItem.Name = info4[1].Trim();
-                    videoInfoItem.HasAudio = (Convert.ToUInt32(info4[2], CultureInfo.CurrentCulture) == 1);
+                    videoInfoItem.StreamId = Convert.ToUInt32(streamFields[0], CultureInfo.CurrentCulture);
+                    videoInfoItem.Name = streamFields[1].Trim();
+                    videoInfoItem.HasAudio = (Convert.ToUInt32(streamFields[2], CultureInfo.CurrentCulture) == 1);
                     retVal.VideoStreams.Add(videoInfoItem);
                 }
             }
@@ -3137,11 +3122,11 @@ namespace DorraRa.MediaPipeline
                 switch (mediaState)
                 {
                     case MediaSourceState.Disconnected:
-                        SourceState state2;
+                        SourceState currentState;
                         // The pipeline is asked again; the source leaves trick play only when it
                         // is not Disconnected2, Connecting or Cached by then.
-                        if (this.PipelineInstance != null && PipelineInstance.GetSourceState(sourceId, out state2) == PipelineResult.OperationOK &&
-                           (state2 != SourceState.Disconnected2 && state2 != SourceState.Connecting && state2 != SourceState.Cached))
+                        if (this.PipelineInstance != null && PipelineInstance.GetSourceState(sourceId, out currentState) == PipelineResult.OperationOK &&
+                           (currentState != SourceState.Disconnected2 && currentState != SourceState.Connecting && currentState != SourceState.Cached))
                         {
                             this.BeginInvokeAsNessessary(() => this.RemoveSourceFromTrickPlay(sourceId));
                         }
@@ -3318,36 +3303,36 @@ namespace DorraRa.MediaPipeline
 			{
 				// A URL that is not a valid URI throws UriFormatException, which is caught below
 				// and gives -1.
-				Uri tempUri = new Uri(mediaUri);
-				if (string.IsNullOrEmpty(tempUri.Query))
+				Uri uri = new Uri(mediaUri);
+				if (string.IsNullOrEmpty(uri.Query))
 				{
 					return adminPort;
 				}
 
-				string[] sArray = tempUri.Query.Split('?', '=', '&');
-				if (sArray != null)
+				string[] queryParts = uri.Query.Split('?', '=', '&');
+				if (queryParts != null)
 				{
-					int length = sArray.GetLength(0);
-					// The loop stops one short of the end so sArray[i + 1] is always in range; the
+					int length = queryParts.GetLength(0);
+					// The loop stops one short of the end so queryParts[i + 1] is always in range; the
 					// key match is case-sensitive.
 					for(int i = 0; i < length - 1; i++)
 					{
-						if(!string.IsNullOrEmpty( sArray[i]))
+						if(!string.IsNullOrEmpty( queryParts[i]))
 						{
-							if ((sArray[i] == "commport") && !string.IsNullOrEmpty(sArray[i + 1]))
+							if ((queryParts[i] == "commport") && !string.IsNullOrEmpty(queryParts[i + 1]))
 							{
-								int temp = 0;
-								if (int.TryParse(sArray[i + 1], out temp) && temp > 0)
+								int port = 0;
+								if (int.TryParse(queryParts[i + 1], out port) && port > 0)
 								{
-									adminPort = temp;
+									adminPort = port;
 									break;
 								}
 							}
 						}
 					}
 				}
-				tempUri = null;
-				sArray = null;
+				uri = null;
+				queryParts = null;
 			}
 			catch (UriFormatException)
 			{
@@ -3373,7 +3358,7 @@ namespace DorraRa.MediaPipeline
 			// exception is swallowed.
 			try
 			{
-				if(this._ser == null || !this._isNameOverlay  )
+				if(this._sourceListSerializer == null || !this._isNameOverlay  )
 				{
 					return;
 				}
@@ -3390,7 +3375,7 @@ namespace DorraRa.MediaPipeline
 					// entities.
 					settings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
 					settings.XmlResolver = null;
-					sources = (SourceList)this._ser.Deserialize(System.Xml.XmlReader.Create(reader, settings));
+					sources = (SourceList)this._sourceListSerializer.Deserialize(System.Xml.XmlReader.Create(reader, settings));
 				}
 				catch(Exception e)
 				{
@@ -3411,11 +3396,11 @@ namespace DorraRa.MediaPipeline
 					// Cleared by the first source that drives the bar, so later sources in the
 					// same callback leave the bar's time alone.
 					bool selected = true;
-					foreach (Source srcID in sources.Source)
+					foreach (Source source in sources.Source)
 					{
 						// A source whose local or UTC time is missing is skipped.
-						if (srcID.DateTimeLocal == DateTime.MinValue
-							 || srcID.DateTimeUTC == DateTime.MinValue)
+						if (source.DateTimeLocal == DateTime.MinValue
+							 || source.DateTimeUTC == DateTime.MinValue)
 						{
 							continue;
 						}
@@ -3423,9 +3408,9 @@ namespace DorraRa.MediaPipeline
 						string timeZone = string.Empty;
 						lock (this._sessionLock)
 						{
-							string fromatDateTime = string.Empty;
+							string formattedDateTime = string.Empty;
 							int[] paneIds;
-							if (this.GetPaneIdsFromSourceId(srcID.SourceId, out paneIds))
+							if (this.GetPaneIdsFromSourceId(source.SourceId, out paneIds))
 							{
 								foreach (int paneId in paneIds)
 								{
@@ -3436,20 +3421,20 @@ namespace DorraRa.MediaPipeline
 										// in brackets when the source gives one.
 										if (this._isUtcOverlay)
 										{
-											fromatDateTime = string.Format((IFormatProvider)CultureInfo.CurrentCulture, "{0} {1}", new Object[] { srcID.DateTimeUTC.ToShortDateString(), srcID.DateTimeUTC.ToLongTimeString() });
+											formattedDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { source.DateTimeUTC.ToShortDateString(), source.DateTimeUTC.ToLongTimeString() });
 										}
-										else if ( string.IsNullOrEmpty(srcID.zone))
+										else if ( string.IsNullOrEmpty(source.zone))
 										{
-											fromatDateTime = string.Format((IFormatProvider)CultureInfo.CurrentCulture, "{0} {1}", new Object[] { srcID.DateTimeLocal.ToShortDateString(), srcID.DateTimeLocal.ToLongTimeString() });
+											formattedDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1}", new Object[] { source.DateTimeLocal.ToShortDateString(), source.DateTimeLocal.ToLongTimeString() });
 										}
 										else
 										{
-											fromatDateTime = string.Format((IFormatProvider)CultureInfo.CurrentCulture, "{0} {1} ({2})", new Object[] { srcID.DateTimeLocal.ToShortDateString(), srcID.DateTimeLocal.ToLongTimeString(), srcID.zone });
+											formattedDateTime = string.Format(CultureInfo.CurrentCulture, "{0} {1} ({2})", new Object[] { source.DateTimeLocal.ToShortDateString(), source.DateTimeLocal.ToLongTimeString(), source.zone });
 										}
 
                                         // Example: 7.5 images per second becomes "[07.5]" and 12
                                         // becomes "[12.0]", in invariant culture.
-                                        mediaSession.UpdateDateTime(fromatDateTime, String.Format(CultureInfo.InvariantCulture, "[{0:00.0}]", srcID.IPS));
+                                        mediaSession.UpdateDateTime(formattedDateTime, String.Format(CultureInfo.InvariantCulture, "[{0:00.0}]", source.IPS));
 										// The time zone of the last matching pane is handed to the
 										// bar.
 										timeZone = mediaSession.TimeZoneLocation;
@@ -3461,8 +3446,8 @@ namespace DorraRa.MediaPipeline
 										selected = false;
 										if (this._trickPlay != null)
 										{
-											this._trickPlay.CurrentDateTime = srcID.DateTimeUTC;
-											this._trickPlay.CurrentLocalDateTime = srcID.DateTimeLocal;
+											this._trickPlay.CurrentDateTime = source.DateTimeUTC;
+											this._trickPlay.CurrentLocalDateTime = source.DateTimeLocal;
 											this._trickPlay.TimeZone = timeZone;
 										}
 									}
@@ -3475,13 +3460,13 @@ namespace DorraRa.MediaPipeline
 						{
 							// Used when nothing is selected and nothing is in trick play, or when
 							// the source itself is in the group.
-							if ((this._inTrickPlay.Count == 0 && this._selectedForTrickPlay.Count == 0) || (this._inTrickPlay.Contains(srcID.SourceId)))
+							if ((this._inTrickPlay.Count == 0 && this._selectedForTrickPlay.Count == 0) || (this._inTrickPlay.Contains(source.SourceId)))
 							{
 								selected = false;
 								if (this._trickPlay != null)
 								{
-									this._trickPlay.CurrentDateTime = srcID.DateTimeUTC;
-									this._trickPlay.CurrentLocalDateTime = srcID.DateTimeLocal;
+									this._trickPlay.CurrentDateTime = source.DateTimeUTC;
+									this._trickPlay.CurrentLocalDateTime = source.DateTimeLocal;
 									this._trickPlay.TimeZone = timeZone;
 								}
 							}
@@ -3835,7 +3820,7 @@ namespace DorraRa.MediaPipeline
 				return;
 			}
 
-			bool setBlack = false;
+			bool deselect = false;
 			MediaSession session = this.GetMediaSession(paneId);
 			if ((session != null) && (null != session.InnerRect))
 			{
@@ -3846,8 +3831,8 @@ namespace DorraRa.MediaPipeline
 					if(!this._inTrickPlay.Contains(session.SourceId))
 					{
 						eventType = HighLightAction.TrickPlayClear;
-						// setBlack makes the clear case also take the session out of trick play.
-						setBlack = true;
+						// deselect makes the clear case also take the session out of trick play.
+						deselect = true;
 					}
 					else
 					{
@@ -3942,7 +3927,7 @@ namespace DorraRa.MediaPipeline
 					case HighLightAction.TrickPlayClear:
 						session.TrickPlayState = MediaTrickState.None;
 						update = true;
-						if (setBlack)
+						if (deselect)
 						{
 							this.RemoveSessionFromTrickPlay(session);
 						}
@@ -4316,12 +4301,12 @@ namespace DorraRa.MediaPipeline
                         {
 							this.DisplayVirtualCameraControl(paneId);
                             this.UpdatePtzSession(paneId, CCStatus.Active, 0);
-                            MediaPipelineEventArgs tempE = new MediaPipelineEventArgs();
-                            tempE.PaneId = mediaSession.PaneId;
-                            tempE.Result = true;
-                            tempE.StatusCode = -2007;
-                            this.OnCameraControlSession(tempE);
-                            tempE = null;
+                            MediaPipelineEventArgs eventArgs = new MediaPipelineEventArgs();
+                            eventArgs.PaneId = mediaSession.PaneId;
+                            eventArgs.Result = true;
+                            eventArgs.StatusCode = -2007;
+                            this.OnCameraControlSession(eventArgs);
+                            eventArgs = null;
                         }
                         };
                             
@@ -4329,12 +4314,12 @@ namespace DorraRa.MediaPipeline
 					}
 					else
 					{
-						MediaPipelineEventArgs err = new MediaPipelineEventArgs();
-						err.PaneId = mediaSession.PaneId;
-						err.Result = true;
-						err.StatusCode = -2007;
-						this.OnCameraControlSession(err);
-						err = null;
+						MediaPipelineEventArgs eventArgs = new MediaPipelineEventArgs();
+						eventArgs.PaneId = mediaSession.PaneId;
+						eventArgs.Result = true;
+						eventArgs.StatusCode = -2007;
+						this.OnCameraControlSession(eventArgs);
+						eventArgs = null;
 
 						// The widget is shown again unless the caller asked for it to stay hidden.
 						if ((mediaSession.CamCtrl != null) && !mediaSession.HideCameraControl)
@@ -4616,14 +4601,14 @@ namespace DorraRa.MediaPipeline
 			// CCOperationError.
 			if (MediaPipelineTrace.MediaPipelineTraceSwitch.TraceInfo)
 			{
-				String tmpStr = String.Format(CultureInfo.InvariantCulture, "Media Control: ProcessCameraActionForDomeCamera : {0} {1} {2} {3} {4} {5}",
+				String message = String.Format(CultureInfo.InvariantCulture, "Media Control: ProcessCameraActionForDomeCamera : {0} {1} {2} {3} {4} {5}",
 									e.PaneId,
 									e.SourceId,
 									e.Action,
 									e.Start,
 									e.Speed,
 									e.OptionalSpeed);
-				MediaPipelineTrace.WriteLineInfo(tmpStr);
+				MediaPipelineTrace.WriteLineInfo(message);
 			}
 
 			int paneId = e.PaneId;
@@ -5775,14 +5760,14 @@ namespace DorraRa.MediaPipeline
 
 			if (this.PipelineInstance != null)
 			{
-				PipelineResult tmp = this.PipelineInstance.PlayFrom(string.Empty);
-				if (tmp != PipelineResult.OperationOK)
+				PipelineResult result = this.PipelineInstance.PlayFrom(string.Empty);
+				if (result != PipelineResult.OperationOK)
 				{
 					MediaPipelineEventArgs eventArgs = new MediaPipelineEventArgs();
 					eventArgs.ErrorCode = string.Empty;
 					eventArgs.PaneId = -1;
 					eventArgs.Result = false;
-					eventArgs.StatusCode = (int)tmp;
+					eventArgs.StatusCode = (int)result;
 					// The reset comes before the error event, so subscribers see the control
 					// already out of trick play.
 					this.ResetTrickPlaySession(true);
@@ -5826,15 +5811,15 @@ namespace DorraRa.MediaPipeline
 			if (this.PipelineInstance != null)
 			{
 				string location = this._trickPlay.GetLocationString(time);
-				PipelineResult tmp = this.PipelineInstance.PlayFrom(location, forensicMode);
+				PipelineResult result = this.PipelineInstance.PlayFrom(location, forensicMode);
 
-				if (tmp != PipelineResult.OperationOK)
+				if (result != PipelineResult.OperationOK)
 				{
 					MediaPipelineEventArgs eventArgs = new MediaPipelineEventArgs();
 					eventArgs.ErrorCode = string.Empty;
 					eventArgs.PaneId = -1;
 					eventArgs.Result = false;
-					eventArgs.StatusCode = (int)tmp;
+					eventArgs.StatusCode = (int)result;
 					this.ResetTrickPlaySession(true);
 					this.OnMediaPipelineError(eventArgs);
 					eventArgs = null;
