@@ -397,8 +397,8 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
             {
                 nvrUri += "/";
             }
-            decimal bb = this.numberNUpDn.Value;
-            if (!String.IsNullOrEmpty(bb.ToString()))
+            decimal number = this.numberNUpDn.Value;
+            if (!String.IsNullOrEmpty(number.ToString()))
             {
                 nvrUri += "media/" + this.numberNUpDn.Value.ToString() + "/video/0";
             }

@@ -373,9 +373,9 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
             if (dsc != null && dsc.Count > 0)
             {
                 IVideoServer currentserver = DataObject as IVideoServer;
-                foreach (DataServiceObject obj in dsc)
+                foreach (DataServiceObject stored in dsc)
                 {
-                    IVideoServer server = obj as IVideoServer;
+                    IVideoServer server = stored as IVideoServer;
                     if (!server.Template && (server.ObjectID != currentserver.ObjectID))
                     {
                         videoServerErrorProvider.SetError(IPAddress, Properties.Resources.DuplicateIP);
