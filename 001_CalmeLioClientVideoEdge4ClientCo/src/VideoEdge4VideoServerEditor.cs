@@ -166,7 +166,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                                     camInClient.IPAddress = _videoEdge4VideoServer.IPAddress;
                                     camInClient.CameraType = availableCam.VideoCameraType;
 
-                                    DataObject.Container.Add((IDataServiceObject)camInClient);
+                                    DataObject.Container.Add(camInClient);
                                 }
 
                             }                                                                         
