@@ -24,14 +24,12 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
         
         public static void WriteLine(object value)
         {
-            string str = Transform(value);
-            Trace.WriteLineIf(_traceSwitch.TraceVerbose, str);
+            Trace.WriteLineIf(_traceSwitch.TraceVerbose, Transform(value));
         }
         
         public static void WriteLine(object value, TraceLevel traceLevel)
         {
-            string str = Transform(value);
-            Trace.WriteLineIf((int)traceLevel <= (int)_traceSwitch.Level, str);
+            Trace.WriteLineIf((int)traceLevel <= (int)_traceSwitch.Level, Transform(value));
         }
     }
 }

@@ -217,8 +217,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
 
                 if (this.mediaControl != null)
                 {
-                    OverlayOptions ovlySetup = GetOverlayDisplaySettingsByType(type);
-                    this.mediaControl.SetOverlayProperties(ovlySetup);
+                    this.mediaControl.SetOverlayProperties(GetOverlayDisplaySettingsByType(type));
                 }
 
             }
@@ -265,9 +264,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                 // Overlay setup and stream start follow creation of the renderer and its layout;
                 // any exception in Load is written to the Windows event log under the fixed source
                 // name rather than thrown.
-                OverlayOptions ovlySetting = GetOverlayDisplaySettingsByType(camera.CameraType);
-
-                this.mediaControl.SetOverlayProperties(ovlySetting);
+                this.mediaControl.SetOverlayProperties(GetOverlayDisplaySettingsByType(camera.CameraType));
                 StartLiveVideo();
             }
             catch (Exception ex)

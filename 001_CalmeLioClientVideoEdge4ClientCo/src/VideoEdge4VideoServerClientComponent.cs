@@ -44,8 +44,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
             {
                 // A new editor is built on every get, so each caller receives its own control and
                 // two reads never share one instance.
-                VideoEdge4VideoServerEditor ev4VideoServerEditor = new VideoEdge4VideoServerEditor();
-                return ev4VideoServerEditor;
+                return new VideoEdge4VideoServerEditor();
             }
         }
         #endregion
