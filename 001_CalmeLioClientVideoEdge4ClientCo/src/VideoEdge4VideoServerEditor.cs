@@ -166,7 +166,7 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
                                     camInClient.IPAddress = _videoEdge4VideoServer.IPAddress;
                                     camInClient.CameraType = availableCam.VideoCameraType;
 
-                                    DataObject.Container.Add((IDataServiceObject)camInClient);
+                                    DataObject.Container.Add(camInClient);
                                 }
 
                             }                                                                         
@@ -373,9 +373,9 @@ namespace CalmeLio.Client.VideoEdge4.ClientComponent
             if (dsc != null && dsc.Count > 0)
             {
                 IVideoServer currentserver = DataObject as IVideoServer;
-                foreach (DataServiceObject obj in dsc)
+                foreach (DataServiceObject stored in dsc)
                 {
-                    IVideoServer server = obj as IVideoServer;
+                    IVideoServer server = stored as IVideoServer;
                     if (!server.Template && (server.ObjectID != currentserver.ObjectID))
                     {
                         videoServerErrorProvider.SetError(IPAddress, Properties.Resources.DuplicateIP);
